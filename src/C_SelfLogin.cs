@@ -1,0 +1,10 @@
+using UnityEngine;
+
+	public class C_SelfLogin : ControlBase
+	{
+	
+		public override void Build()
+		{
+			BuildView("V_SelfLogin");
+		}
+	}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+using SimpleJSON;
+
+
+	public class M_InviteCode : ModelBase
+	{
+		public V_InviteCode Viewer;
+		public C_InviteCode Controler;
+		
+		public void init()
+		{
+			Viewer.ConfirmBtn.onClick.Add (new EventDelegate (this, "on_ConfirmBtn_Click", new EventData(this,null)));
+		}
+		
+		public void on_ConfirmBtn_Click(EventData e)
+		{
+			if(Viewer.InputCode.value == string.Empty)
+			{
+				SceneConfig.instance().show_systemTips(_root.getLanguageByCode(10269));
+			}else
+			{
+				_root.send("http_request",Viewer.InputCode.value);
+			}
+		}
+	}

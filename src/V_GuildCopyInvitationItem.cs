@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class V_GuildCopyInvitationItem : MonoBehaviour
+{
+    public MVCEventTrigger InvitationBtn;
+    public MVCEventTrigger HireBtn;
+ 
+    public UILabel PlayerName;
+    public UILabel GuildName;
+    public UILabel PlayerFight;
+    public UILabel PlayerLevel;
+    public UISprite PlayerIcon;
+    public UISprite HasHirePic;
+}

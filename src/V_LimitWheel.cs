@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class V_LimitWheel : MonoBehaviour
+{
+	public MVCEventTrigger startBtn;
+	public UILabel costKC;
+	
+	public Transform rewardParent;
+	public Transform item;
+	public Transform SelectObj;
+	public Transform RewardMC;
+	public UILabel ActivityPeriod;
+	public UILabel EndLeftTime;
+
+	public Transform barrier;
+}

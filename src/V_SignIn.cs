@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class V_SignIn : MonoBehaviour
+{
+	public MVCEventTrigger CloseBtn;
+	public UIScrollView ScrollView;
+	public UIGrid Grid;
+	public Transform SignInItemMC;
+	public Transform SignInRewardMC;
+}
