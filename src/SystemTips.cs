@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// 浮动提示：显示文字，约 2 秒后销毁
+/// </summary>
+public class SystemTips : MonoBehaviour
+{
+    public UILabel Text;
+
+    public void setText(string msg)
+    {
+        Text.text = msg;
+        Invoke("close", 2f);
+    }
+
+    private void close()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 视图基类
+/// </summary>
+public class ViewBase : MonoBehaviour
+{
+}
