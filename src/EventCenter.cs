@@ -86,14 +86,7 @@ public class EventCenter
                     list.Remove(listener);
                     continue;
                 }
-                try
-                {
-                    EventDelegate.Call(listener, e.Name, e);
-                }
-                catch (System.Exception ex)
-                {
-                    Debug.LogError(e.Name + ": " + ex);
-                }
+                EventDelegate.Call(listener, e.Name, e);
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -10,11 +11,12 @@ public class SystemTips : MonoBehaviour
     public void setText(string msg)
     {
         Text.text = msg;
-        Invoke("close", 2f);
+        StartCoroutine(close());
     }
 
-    private void close()
+    private IEnumerator close()
     {
+        yield return new WaitForSeconds(2f);
         Destroy(gameObject);
     }
 }

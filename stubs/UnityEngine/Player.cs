@@ -100,7 +100,11 @@ namespace UnityEngine
                 destroyQueue.RemoveAt(0);
                 if (o.destroyed) continue;
                 if (o is GameObject g) { Detach(g.transform); Kill(g); }
-                else if (o is Component c && !(c is Transform)) { c.destroyed = true; c.gameObject.components.Remove(c); }
+                else if (o is Component c && !(c is Transform))
+                {
+                    if (c is MonoBehaviour b && b.awoken) Message(b, "OnDestroy");
+                    c.destroyed = true; c.gameObject.components.Remove(c);
+                }
                 else o.destroyed = true;
             }
             invokes.RemoveAll(i => i.target == null);
@@ -126,12 +130,26 @@ namespace UnityEngine
             roots.Remove(t);
         }
 
+        /// <summary>OnDestroy on the subtree's awoken behaviours, then everything in it counts as destroyed.</summary>
         static void Kill(GameObject g)
         {
-            g.destroyed = true;
-            g.transform.isRoot = false;
-            foreach (var c in g.components) c.destroyed = true;
-            foreach (var ch in g.transform.children) Kill(ch.gameObject);
+            var all = new List<GameObject>();
+            Collect(g, all);
+            foreach (var o in all)
+                foreach (var c in o.components.ToArray())
+                    if (c is MonoBehaviour b && b.awoken && !b.destroyed) Message(b, "OnDestroy");
+            foreach (var o in all)
+            {
+                o.destroyed = true;
+                o.transform.isRoot = false;
+                foreach (var c in o.components) c.destroyed = true;
+            }
+        }
+
+        static void Collect(GameObject g, List<GameObject> all)
+        {
+            all.Add(g);
+            foreach (var ch in g.transform.children) Collect(ch.gameObject, all);
         }
 
         /// <summary>Calls Awake once on each behaviour of the active subtree.</summary>

@@ -2,7 +2,6 @@
 // and blank placeholder textures. Not Unity's code.
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 
@@ -62,9 +61,20 @@ namespace UnityEngine
         {
             var name = Path.GetFileName(path);
             var root = new GameObject(name, false);
-            var type = Player.TypeByName(name);
-            if (type == null) Debug.Log("prefab " + name + ": no component class " + name);
-            else Fill(root.AddComponent(type), root, "", 0);
+            var cn = Section("component");
+            var cname = cn.ValueKind == JsonValueKind.String ? cn.GetString() : name;
+            var type = Player.TypeByName(cname);
+            Component rc = null;
+            if (type == null) Debug.Log("prefab " + name + ": no component class " + cname);
+            else Fill(rc = root.AddComponent(type), root, "", 0);
+            var values = Section("values");
+            if (rc != null && values.ValueKind == JsonValueKind.Object)
+                foreach (var v in values.EnumerateObject())
+                {
+                    var f = type.GetField(v.Name);
+                    if (f == null) Debug.Log("prefab " + name + ": no field " + v.Name);
+                    else f.SetValue(rc, Convert.ChangeType(v.Value.ToString(), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                }
 
             var children = Section("children");
             if (children.ValueKind == JsonValueKind.Array)
