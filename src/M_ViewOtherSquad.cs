@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// 查看他人阵容（视图同 V_Squad，预制体 V_ViewOtherSquad）；src/ 中没有他人阵容的请求和数据
+/// </summary>
+public class M_ViewOtherSquad : ModelBase
+{
+    public C_Squad Controler;
+    public V_Squad Viewer;
+
+    public void init()
+    {
+        Viewer.CloseBtn.onClick.Add(new EventDelegate(this, "on_close_click", new EventData(this)));
+        for (int i = 0; i < Viewer.Equips.Length; i++)
+        {
+            Viewer.Equips[i].root = _root;
+            Viewer.Equips[i].category = i + 1;
+            Viewer.Equips[i].setMarkTag(2, 0, this);
+        }
+        for (int i = 0; i < Viewer.Jibans.Length; i++)
+        {
+            Viewer.Jibans[i].Build(_root, i);
+            Viewer.Jibans[i].setViewOtherSquad(this);
+        }
+    }
+
+    public void Destroy()
+    {
+
+    }
+
+    /// <summary>
+    /// 装备详情（EquipInfo markTag 2）；SetInfo 的 2 表示来自他人阵容
+    /// </summary>
+    public void EquipInfo(Goods goods)
+    {
+        if (goods == null)
+        {
+            return;
+        }
+        if (goods.getType() == 11)
+        {
+            C_TreasureInfo treasure = new C_TreasureInfo();
+            _root.MVCManagerInc.add_control("C_TreasureInfo", treasure);
+            treasure.Modeler.SetInfo(goods, 2);
+        }
+        else if (0 < goods.getSuit_id())
+        {
+            C_SuitEquipInfo suit = new C_SuitEquipInfo();
+            _root.MVCManagerInc.add_control("C_EquipInfo", suit);
+            suit.Modeler.SetInfo(goods, 2);
+        }
+        else
+        {
+            C_EquipInfo equip = new C_EquipInfo();
+            _root.MVCManagerInc.add_control("C_EquipInfo", equip);
+            equip.Modeler.SetInfo(goods, 2);
+        }
+    }
+
+    private void on_close_click()
+    {
+        Controler.DestroyViewOtherSquad();
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class V_CampBattle : MonoBehaviour
+{
+	public MVCEventTrigger Return;
+	public MVCEventTrigger RewardIntroBtn;
+	public MVCEventTrigger RewardIntroCloseBtn;
+	public MVCEventTrigger JoinerCloseBtn;
+	public MVCEventTrigger AttackAddBtn;
+	public MVCEventTrigger SpriteJoinerBtn;
+	public MVCEventTrigger RocketJoinerBtn;
+	public MVCEventTrigger AllBattleStateBtn;
+	public MVCEventTrigger PersonalBattleStateBtn;
+	public UIButton AllBattleStateBtn_Btn;
+	public UIButton PersonalBattleStateBtn_Btn;
+	public MVCEventTrigger ChatBtn;
+	public UISprite ChatRed;
+	public MVCEventTrigger EnActiveBtn;
+	public MVCEventTrigger UnActiveBtn;
+	public UILabel Copper;
+	public UILabel Gold;
+	public UILabel FightScore;
+	public UILabel ActivityFinishTime;
+	public UILabel SpriteScore;
+	public UILabel SpriteFightScore;
+	public UILabel RocketScore;
+	public UILabel RocketFightScore;
+	public UISprite RedPic;
+	public UISprite BluePic;
+	public GameObject FireView;
+	public UILabel[] SpriteTop3;
+	public UILabel[] RocketTop3;
+	public UILabel StateContent;
+	public UIScrollView FightInfoScrollView;
+	public UILabel UserCamp;
+	public UILabel UserScore;
+	public UILabel HighestContinueWin;
+	public UILabel CurrentContinueWin;
+	public UILabel HasGetRep;
+	public UILabel AttackAdd;
+	public UILabel CurrentCost;
+	public GameObject JoinerBattleView;
+	public UIGrid JoinerGrid;
+	public UIScrollView JoinerScrollView;
+	public Transform CampBattleWinList;
+	public GameObject RewardIntroView;
+	public UIGrid RewardGrid;
+	public UIScrollView RewardScrollView;
+	public Transform CampRewardItem;
+	public Transform TipsPanel;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_ChangeEquip : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_ChangeHero : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}

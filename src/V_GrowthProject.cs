@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_GrowthProject : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_LevelGift : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}

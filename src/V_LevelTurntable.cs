@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_LevelTurntable : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}

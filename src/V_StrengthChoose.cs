@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_StrengthChoose : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_TurntablePreview : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_WeekenShop : MonoBehaviour
+{
+    public MVCEventTrigger CloseBtn;
+}
