@@ -130,10 +130,26 @@ public class BagData
     }
 
     /// <summary>
-    /// 背包是否已满：0 有空位，1-4 哪个背包满了。src/ 里没有背包容量，所以总是 0
+    /// 背包是否已满：0 有空位；1 装备、2 宝物、3 时装、4 道具背包已满。
+    /// 容量取自 UserInfo 的 equipbag / treasurebag / fashionbag / propbag（src/ 没有给出容量的来处，取最简单的读法；没有该项时不限）
     /// </summary>
     public int checkBagFull()
     {
+        string[] bags = { "equipbag", "treasurebag", "fashionbag", "propbag" };
+        for (int i = 0; i < bags.Length; i++)
+        {
+            JSONNode max = _root.UserInfo[bags[i]];
+            if (max != null && goodsList.FindAll(g => bagOf(g) == i).Count >= max.AsInt)
+            {
+                return i + 1;
+            }
+        }
         return 0;
+    }
+
+    private int bagOf(Goods goods)
+    {
+        int type = goods.getType();
+        return type == 1 ? 0 : type == 11 ? 1 : type == 14 ? 2 : 3;
     }
 }

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class C_Generals : ControlBase
+{
+    public V_Generals Viewer;
+    public M_Generals Modeler;
+
+    public override void Build()
+    {
+        name = "Generals";
+
+        BuildModel(typeof(M_Generals));
+        Modeler = ModelerGameObj.GetComponent(typeof(M_Generals)) as M_Generals;
+        Modeler.Controler = this;
+
+        BuildView("V_Generals");
+        Viewer = ViewerGameObj.GetComponent(typeof(V_Generals)) as V_Generals;
+        Modeler.Viewer = Viewer;
+    }
+}

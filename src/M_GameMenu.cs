@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class M_GameMenu : ModelBase
+{
+    public C_GameMenu Controler;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class M_PKDescription : ModelBase
+{
+    public C_PKDescription Controler;
+}

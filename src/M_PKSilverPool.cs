@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class M_PKSilverPool : ModelBase
+{
+    public C_PKSilverPool Controler;
+}
