@@ -32,7 +32,7 @@ public class M_GuildMain : ModelBase
     {
         Viewer.GuildName.text = teaminfo["name"];
         Viewer.Announcement.text = teaminfo["intro"];
-        Viewer.GuildNum.text = teaminfo["members"] + "/" + teaminfo["maxmembers"];
+        Viewer.GuildNum.text = teaminfo["members"].Value + "/" + teaminfo["maxmembers"].Value;
         Viewer.GuildExp.text = teaminfo["exp"];
         Viewer.PersonalContribution.text = _root.GuildInfo["teammemberinfo"]["worth"];
     }

@@ -61,7 +61,8 @@ CREATE TABLE sg_aster (
 CREATE TABLE sg_vip (
     id INTEGER PRIMARY KEY,
     intro TEXT,
-    gangcopys TEXT
+    gangcopys TEXT,
+    welfare TEXT
 );
 
 -- 帮派副本 guild team dungeons
