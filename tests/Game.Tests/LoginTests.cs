@@ -15,7 +15,7 @@ public class LoginTests
             Assert.Contains("UI Root/V_Login/AreaGrid/item0/AreaName: \"S7 （1）\"", screen);
             Assert.Contains("UI Root/V_Login/AreaName: \"S7\"", screen);
             Assert.DoesNotContain("Hidden", screen);
-            Assert.Contains("item2/MaintenanceTag", screen);
+            Assert.True(UnityEngine.Player.FindPath("UI Root/V_Login/AreaGrid/item2/MaintenanceTag").activeSelf);
             p.Click("UI Root/V_Login/AreaGrid/item2/BgBtn");
             Assert.Contains("UI Root/V_Login/AreaName: \"S9\"", p.Screen);
             p.NoErrors();
