@@ -119,6 +119,7 @@ namespace UnityEngine
         /// <summary>A child per public field of Component/GameObject type (or array of them) of a game component.</summary>
         void Fill(Component c, GameObject owner, string at, int depth)
         {
+            var same = new System.Collections.Generic.List<FieldInfo>();
             foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (Cloner.IsStandIn(f.DeclaringType)) continue;
@@ -126,6 +127,7 @@ namespace UnityEngine
                 var et = arr ? f.FieldType.GetElementType() : f.FieldType;
                 if (!typeof(Component).IsAssignableFrom(et) && et != typeof(GameObject)) continue;
                 var key = at == "" ? f.Name : at + "/" + f.Name;
+                if (Entry("same", key).ValueKind == JsonValueKind.String) { same.Add(f); continue; }
                 var len = Entry("arrays", key);
                 int n = !arr ? 1 : len.ValueKind == JsonValueKind.Number ? len.GetInt32() : 0;
                 var item = Entry("items", key);
@@ -149,6 +151,12 @@ namespace UnityEngine
                     values.SetValue(v, i);
                 }
                 f.SetValue(c, arr ? values : values.GetValue(0));
+            }
+            // "same": the field points at a component of another field's object (e.g. a button's BoxCollider)
+            foreach (var f in same)
+            {
+                var g = owner.transform.Find(Entry("same", at == "" ? f.Name : at + "/" + f.Name).GetString()).gameObject;
+                f.SetValue(c, f.FieldType == typeof(GameObject) ? (Object)g : g.GetComponent(f.FieldType) ?? g.AddComponent(f.FieldType));
             }
         }
 
