@@ -26,6 +26,29 @@ public class M_LimitShopBuyProp : ModelBase
         _root.MVCManagerInc.del_control("C_BuyProp");
 	}
 	
+	/// <summary>
+	/// 改变购买数量（-10、-1、+1、+10）：数量在 1 和还能买的次数之间，价格跟着变
+	/// </summary>
+	public void on_propnumchange_click(EventData e)
+	{
+		nowCount += (int)e.Data;
+		if (nowCount > maxbuynums - buynums)
+		{
+			nowCount = maxbuynums - buynums;
+		}
+		if (nowCount < 1)
+		{
+			nowCount = 1;
+		}
+		float cost = 0;
+		for (int i = 1; i <= nowCount; i++)
+		{
+			cost += (maxratio > 0 ? Mathf.Min(maxratio, buynums + i) : 1) * price;
+		}
+		Viewer.BuyPropNums.text = nowCount.ToString();
+		Viewer.PropPrice.text = cost.ToString();
+	}
+	
 	public void on_propbuy_click(EventData e)
 	{
         _root.MVCManagerInc.del_control("C_BuyProp");
