@@ -14,7 +14,8 @@ CREATE TABLE sg_hero (
     quality INTEGER,
     nation INTEGER,
     color INTEGER,
-    heromark INTEGER
+    heromark INTEGER,
+    hp INTEGER, atk INTEGER, def INTEGER, mdef INTEGER
 );
 
 -- 道具 item samples; fashion rows (type 14) use the gender-split columns "a|female,b|male"
