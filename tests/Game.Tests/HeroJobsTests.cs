@@ -117,7 +117,7 @@ public class HeroJobsTests
             Assert.Contains(item + "Name: \"Guan Yu\"", p.Screen);
             Assert.Contains(item + "ForwardLv: \"+2\"", p.Screen);
             Assert.Contains(item + "Icon [sprite h101]", p.Screen);
-            Assert.True(Shown(item + "Stars[4]") && Shown(item + "StrengthBtnObj") && !Shown(item + "FashionClothBtnObj"));
+            Assert.True(Shown(item + "Stars[4]") && Shown(item + "StrengthBtn") && !Shown(item + "FashionClothBtn"));
 
             p.Click(item + "IconBtn");
             Assert.Contains("UI Root/V_HeroInfo/Level: \"Lv.5\"", p.Screen);
