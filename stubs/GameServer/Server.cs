@@ -70,6 +70,7 @@ namespace GameServer
             try
             {
                 var enc = new UTF8Encoding(false);
+                client.NoDelay = true; // a push goes out at once after its reply, not held back for the reply's acknowledgement
                 NetworkStream stream = client.GetStream();
                 var reader = new StreamReader(stream, enc);
                 var writer = new StreamWriter(stream, enc) { NewLine = "\n", AutoFlush = true };
