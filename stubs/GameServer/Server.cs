@@ -73,7 +73,7 @@ namespace GameServer
                 client.NoDelay = true; // a push goes out at once after its reply, not held back for the reply's acknowledgement
                 NetworkStream stream = client.GetStream();
                 var reader = new StreamReader(stream, enc);
-                var writer = new StreamWriter(stream, enc) { NewLine = "\n", AutoFlush = true };
+                var writer = new StreamWriter(stream, enc) { NewLine = "\n" };
                 string line;
                 while ((line = reader.ReadLine()) != null)
                 {
@@ -88,6 +88,7 @@ namespace GameServer
                         if (Log != null) Log("-> " + outLine);
                         writer.WriteLine(outLine);
                     }
+                    writer.Flush(); // the reply and its pushes leave together
                 }
             }
             catch (IOException) { }
