@@ -28,7 +28,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Builds a prefab asset by the rules of SPEC.md "Prefab files".</summary>
+    /// <summary>
+    /// Builds a prefab asset. The root is named like the file and carries the component of that class name (or "component");
+    /// each public Component/GameObject field (arrays: "Field[i]") gets a child named like it carrying its type (a button:
+    /// MVCEventTrigger, UIButton, BoxCollider, UISprite). The file's optional keys give only what the class cannot:
+    /// "arrays" (lengths), "items" (field -> another prefab, an asset), "components" (path -> extra component types),
+    /// "children" (extra plain paths), "inactive" (paths hidden at first), "values" (root field values),
+    /// "same" (field -> another field's object), "under" (path -> the path it sits in).
+    /// </summary>
     class Prefab
     {
         internal static int nesting;
@@ -100,6 +107,10 @@ namespace UnityEngine
                     if (t == null) Debug.Log("prefab " + name + ": no object " + p.GetString());
                     else t.gameObject.SetActive(false);
                 }
+            var under = Section("under"); // objects that sit inside another field's object (a panel's buttons)
+            if (under.ValueKind == JsonValueKind.Object)
+                foreach (var u in under.EnumerateObject())
+                    root.transform.Find(u.Name).parent = root.transform.Find(u.Value.GetString());
             return root;
         }
 

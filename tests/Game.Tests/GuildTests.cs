@@ -79,8 +79,8 @@ public class GuildTests
             Has(p, "\"Type a name\"");
             Assert.Single(p.Sent("36-1"));
             p.Click(G + "CreateBtn");
-            p.Type(G + "GuildInputName", "Shu");
-            p.Click(G + "GoldCreateBtn");
+            p.Type(G + "CreateObj/GuildInputName", "Shu");
+            p.Click(G + "CreateObj/GoldCreateBtn");
             Assert.Equal("gold", Data(p, "36-3", "type"));
             Assert.Equal("21", p.Root.UserInfo["team_id"].Value);
             Has(p, "\"Created\"");

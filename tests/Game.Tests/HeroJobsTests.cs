@@ -180,9 +180,10 @@ public class HeroJobsTests
             Assert.Contains(v + "FashionLevel: \"+2\"", p.Screen);
             Assert.Contains(v + "Attr[0]: \"+120\"", p.Screen);
             Assert.Contains(v + "Fashionintro: \"about red\"", p.Screen);
+            Assert.DoesNotContain(v + "DressInfoView/Attr_Panel[0]", p.Screen);
             p.Click(v + "ShowDressInfoView");
-            Assert.True(Shown(v + "DressInfoView"));
-            p.Click(v + "FashionInfoCloseBtn");
+            Assert.Contains(v + "DressInfoView/Attr_Panel[0]: \"+120\"", p.Screen);
+            p.Click(v + "DressInfoView/FashionInfoCloseBtn");
             Assert.False(Shown(v + "DressInfoView"));
 
             p.Click(v + "DisChargeBtn");
