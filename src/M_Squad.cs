@@ -96,6 +96,14 @@ public class M_Squad : ModelBase
     /// </summary>
     public void EquipInfo(Goods goods)
     {
+        showEquipInfo(_root, goods, 1);
+    }
+
+    /// <summary>
+    /// 按装备种类打开宝物、套装或装备详情（M_ViewOtherSquad 也用，type 2）
+    /// </summary>
+    public static void showEquipInfo(MainCore root, Goods goods, int type)
+    {
         if (goods == null)
         {
             return;
@@ -103,20 +111,20 @@ public class M_Squad : ModelBase
         if (goods.getType() == 11)
         {
             C_TreasureInfo treasure = new C_TreasureInfo();
-            _root.MVCManagerInc.add_control("C_TreasureInfo", treasure);
-            treasure.Modeler.SetInfo(goods, 1);
+            root.MVCManagerInc.add_control("C_TreasureInfo", treasure);
+            treasure.Modeler.SetInfo(goods, type);
         }
         else if (0 < goods.getSuit_id())
         {
             C_SuitEquipInfo suit = new C_SuitEquipInfo();
-            _root.MVCManagerInc.add_control("C_EquipInfo", suit);
-            suit.Modeler.SetInfo(goods, 1);
+            root.MVCManagerInc.add_control("C_EquipInfo", suit);
+            suit.Modeler.SetInfo(goods, type);
         }
         else
         {
             C_EquipInfo equip = new C_EquipInfo();
-            _root.MVCManagerInc.add_control("C_EquipInfo", equip);
-            equip.Modeler.SetInfo(goods, 1);
+            root.MVCManagerInc.add_control("C_EquipInfo", equip);
+            equip.Modeler.SetInfo(goods, type);
         }
     }
 

@@ -34,28 +34,7 @@ public class M_ViewOtherSquad : ModelBase
     /// </summary>
     public void EquipInfo(Goods goods)
     {
-        if (goods == null)
-        {
-            return;
-        }
-        if (goods.getType() == 11)
-        {
-            C_TreasureInfo treasure = new C_TreasureInfo();
-            _root.MVCManagerInc.add_control("C_TreasureInfo", treasure);
-            treasure.Modeler.SetInfo(goods, 2);
-        }
-        else if (0 < goods.getSuit_id())
-        {
-            C_SuitEquipInfo suit = new C_SuitEquipInfo();
-            _root.MVCManagerInc.add_control("C_EquipInfo", suit);
-            suit.Modeler.SetInfo(goods, 2);
-        }
-        else
-        {
-            C_EquipInfo equip = new C_EquipInfo();
-            _root.MVCManagerInc.add_control("C_EquipInfo", equip);
-            equip.Modeler.SetInfo(goods, 2);
-        }
+        M_Squad.showEquipInfo(_root, goods, 2);
     }
 
     private void on_close_click()
