@@ -128,12 +128,23 @@ namespace UnityEngine
         }
     }
 
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Component : Object
     {
         internal GameObject go;
 
-        public GameObject gameObject { get { return go; } }
-        public Transform transform { get { return go == null ? null : go.transform; } }
+        public GameObject gameObject { get { Alive(); return go; } }
+        public Transform transform { get { Alive(); return go == null ? null : go.transform; } }
+
+        /// <summary>As in Unity, a destroyed component's object can no longer be reached.</summary>
+        void Alive()
+        {
+            if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+        }
         public override string name { get { return go == null ? mName : go.name; } set { if (go != null) go.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         /// <summary>Unity 4: sets the GameObject active.</summary>
