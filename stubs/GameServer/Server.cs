@@ -63,6 +63,7 @@ namespace GameServer
             }
             catch (SocketException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { } // stopped before or while accepting
         }
 
         private void Serve(TcpClient client)
@@ -93,6 +94,7 @@ namespace GameServer
             }
             catch (IOException) { }
             catch (ObjectDisposedException) { }
+            catch (InvalidOperationException) { } // closed by Stop
             finally
             {
                 lock (sync) clients.Remove(client);
