@@ -21,11 +21,6 @@ public class ActivitiesTests
         return p;
     }
 
-    static bool Shown(string path)
-    {
-        GameObject g = Player.FindPath(path);
-        return g != null && g.activeInHierarchy;
-    }
 
     [Fact]
     public void SignInClaimsADayShowsTheRewardAndClosesToHome()
@@ -39,13 +34,13 @@ public class ActivitiesTests
             Assert.Contains(V + "item1/Name: \"Day 2\"", p.Screen);
             Assert.Contains(V + "item1/Grid/icon0/Name: \"Herb\"", p.Screen);
             Assert.Contains(V + "item2/ReceiveBtn [button off]", p.Screen);
-            Assert.False(Shown(V + "item0/ReceiveBtn"));
+            Assert.False(Play.Shown(V + "item0/ReceiveBtn"));
             p.Click(V + "item1/Grid/icon1/IconBtn");
             Assert.Contains("UI Root/V_HeroInfo/Name: \"Guan Yu\"", p.Screen);
             p.Click(V + "item1/ReceiveBtn");
             Assert.Equal("2", p.Sent("30-3")[0]["data"]["day"].Value);
             Assert.Contains("UI Root/V_SignIn/V_RewardWindow(Clone)/Grid/icon/Name: \"Herb\"", p.Screen);
-            Assert.False(Shown(V + "item1/ReceiveBtn"));
+            Assert.False(Play.Shown(V + "item1/ReceiveBtn"));
             Assert.Equal(2, p.Root.BagDataInc.getGoodsByItemId(20001)[0].getCount());
             p.Click("UI Root/V_SignIn/V_RewardWindow(Clone)/ConfirmBtn");
             Assert.DoesNotContain("V_RewardWindow", p.Screen);
@@ -67,7 +62,7 @@ public class ActivitiesTests
             Assert.Equal("2", p.Sent("30-2")[0]["data"]["day"].Value);
             Assert.Single(p.Sent("11-4"));
             Assert.Contains("UI Root/V_LoginDays/V_RewardWindow(Clone)/Grid/icon/Name: \"Scroll\"", p.Screen);
-            Assert.False(Shown("UI Root/V_LoginDays/Grid/item1/ReceiveBtn"));
+            Assert.False(Play.Shown("UI Root/V_LoginDays/Grid/item1/ReceiveBtn"));
             p.NoErrors();
         }
     }
@@ -151,9 +146,9 @@ public class ActivitiesTests
             Assert.Contains(V + "FreeTimes: \"Free in 01:00:00\"", p.Screen);
             Assert.Contains(V + "CostGold: \"20 gold\"", p.Screen);
             p.Click(V + "HelpBtn");
-            Assert.True(Shown(V + "HelpObj"));
+            Assert.True(Play.Shown(V + "HelpObj"));
             p.Click(V + "HelpCloseBtn");
-            Assert.False(Shown(V + "HelpObj"));
+            Assert.False(Play.Shown(V + "HelpObj"));
             p.Click(V + "RunOneBtn");
             Assert.Equal("3", p.Sent("38-20")[1]["data"]["type"].Value);
             Assert.Contains(V + "Scores: \"Score: 40\"", p.Screen);

@@ -23,11 +23,6 @@ public class CampAndPKTests
         return p;
     }
 
-    static bool Shown(string path)
-    {
-        GameObject g = Player.FindPath(path);
-        return g != null && g.activeInHierarchy;
-    }
 
     static string Astro(string asters, string lit, string more = "") =>
         "{'content': {'stardata': [['1', '" + lit + "'], ['2', '1'], ['3', '1'], ['4', '1']], 'asterdata': [" + asters + "], " +
@@ -47,10 +42,10 @@ public class CampAndPKTests
             Assert.Contains(V + "label: \"3\"", p.Screen);
             Assert.Contains(V + "reward_name[0]: \"Silver 100\"", p.Screen);
             Assert.Contains(V + "ScrollView/V_CommonIcon(Clone)/Name: \"Star Stone\"", p.Screen);
-            Assert.True(Shown(V + "tween[0]"));
+            Assert.True(Play.Shown(V + "tween[0]"));
 
             p.Click(V + "asterBtn[1]");
-            Assert.True(Shown(V + "tankuang5"));
+            Assert.True(Play.Shown(V + "tankuang5"));
             Assert.Contains(V + "tankuang5label: \"Not matching, go on?\"", p.Screen);
             Assert.Empty(p.Sent("22-2"));
             p.Click(V + "tankuang5certain");
@@ -79,13 +74,13 @@ public class CampAndPKTests
             Assert.Contains(V + "label: \"2\"", p.Screen);
 
             p.Click(V + "rewardrefreshBtn");
-            Assert.True(Shown(V + "tankuang4"));
+            Assert.True(Play.Shown(V + "tankuang4"));
             p.Click(V + "tankuang4certain");
             Assert.Single(p.Sent("22-5"));
             Assert.Contains(V + "Gold: \"35\"", p.Screen);
 
             p.Click(V + "acceptBtn");
-            Assert.True(Shown(V + "body"));
+            Assert.True(Play.Shown(V + "body"));
             p.Click(V + "accept");
             Assert.Single(p.Sent("22-4"));
             Assert.Contains(V + "Copper: \"1100\"", p.Screen);
@@ -142,7 +137,7 @@ public class CampAndPKTests
             p.Click(V + "RocketJoinerBtn");
             Assert.Contains(V + "JoinerGrid/CampBattleWinItem(Clone)/Name: \"Cao\"", p.Screen);
             p.Click(V + "JoinerCloseBtn");
-            Assert.False(Shown(V + "JoinerBattleView"));
+            Assert.False(Play.Shown(V + "JoinerBattleView"));
             p.Click(V + "PersonalBattleStateBtn");
             Assert.Contains(V + "StateContent: \"Liu beat Cao\\n\"", p.Screen);
             Assert.Contains(V + "PersonalBattleStateBtn_Btn [sprite ban_028]", p.Screen);
@@ -168,7 +163,7 @@ public class CampAndPKTests
         {
             const string V = "UI Root/V_CampBattle/";
             p.Click(V + "EnActiveBtn");
-            Assert.True(Shown(V + "UnActiveBtn"));
+            Assert.True(Play.Shown(V + "UnActiveBtn"));
             p.Click(V + "AttackAddBtn");
             Assert.Contains(V + "SpriteScore: \"32\"", p.Screen);
             Assert.Equal("1", p.Sent("41-4")[0]["data"]["show"].Value);
@@ -239,7 +234,7 @@ public class CampAndPKTests
             Assert.Contains(V + "CompeteLeftOpenTime: \"00:00:02\"", p.Screen);
             Assert.Contains(V + "ChampionNameLevel[1]: \"Zhao Yun lv.75\"", p.Screen);
             Assert.Contains(V + "ChampionPic[1] [texture DialogHead/175]", p.Screen);
-            Assert.True(Shown(V + "MarkT[0]"));
+            Assert.True(Play.Shown(V + "MarkT[0]"));
             Player.Run(6);
             Player.RunUntilIdle();
             Assert.Equal(2, p.Sent("34-1").Count);
@@ -276,7 +271,7 @@ public class CampAndPKTests
     {
         using (Play p = Start("'34-1': " + PK("prepare", "60", "null")).Open("C_PKPrepare"))
         {
-            Assert.False(Shown("UI Root/V_PKPrepare/MarkT[0]"));
+            Assert.False(Play.Shown("UI Root/V_PKPrepare/MarkT[0]"));
             Assert.DoesNotContain("ChampionNameLevel", p.Screen);
             p.NoErrors();
         }
@@ -289,16 +284,16 @@ public class CampAndPKTests
         using (Play p = Start(replies).Open("C_PKReoprt"))
         {
             const string V = "UI Root/V_PKReoprt/";
-            Assert.True(Shown(V + "ReportListGrid/item1"));
+            Assert.True(Play.Shown(V + "ReportListGrid/item1"));
             Assert.Null(Player.FindPath(V + "ReportListGrid/item2"));
             p.Click(V + "OwnerReport");
             Assert.Single(p.Sent("34-6"));
-            Assert.True(Shown(V + "ReportListGrid/item0"));
-            Assert.False(Shown(V + "ReportListGrid/item1"));
+            Assert.True(Play.Shown(V + "ReportListGrid/item0"));
+            Assert.False(Play.Shown(V + "ReportListGrid/item1"));
             Assert.Contains(V + "OwnerReport [sprite ban_028] [button off]", p.Screen);
             p.Click(V + "AllReport");
             Assert.Equal(2, p.Sent("34-5").Count);
-            Assert.True(Shown(V + "ReportListGrid/item1"));
+            Assert.True(Play.Shown(V + "ReportListGrid/item1"));
             p.Click(V + "CloseBtn");
             Assert.DoesNotContain("V_PKReoprt", p.Screen);
             p.NoErrors();

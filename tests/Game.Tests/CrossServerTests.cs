@@ -40,11 +40,6 @@ public class CrossServerTests
         return JSON.Parse(s.Replace('\'', '"'));
     }
 
-    static bool Shown(string path)
-    {
-        GameObject g = Player.FindPath(path);
-        return g != null && g.activeInHierarchy;
-    }
 
     static Play OnFightPage(string replies)
     {
@@ -70,7 +65,7 @@ public class CrossServerTests
             p.Click(P + "signUpBtn");
             Assert.Equal("5", p.Sent("47-2")[0]["data"]["match_id"].Value);
             Assert.Equal(2, p.Sent("47-1").Count);
-            Assert.False(Shown(P + "signUpBtn"));
+            Assert.False(Play.Shown(P + "signUpBtn"));
             Assert.Contains(P + "roundTitle: \"Knockout\"", p.Screen);
             p.Click(P + "refreshBtn");
             Assert.Equal("5", p.Sent("47-3")[0]["data"]["match_id"].Value);
@@ -122,7 +117,7 @@ public class CrossServerTests
             Assert.Contains(P + "ChampionNameLevel[2]: \"Ma Chao lv.50\"", p.Screen);
             Assert.Contains(P + "ChampionPic[0] [texture DialogHead/quan_nv1]", p.Screen);
             Assert.Contains(P + "ChampionPic[1] [texture DialogHead/quan_zhangfei]", p.Screen);
-            Assert.False(Shown(P + "ActivityPeriod"));
+            Assert.False(Play.Shown(P + "ActivityPeriod"));
             p.Click(P + "goinBtn");
             Assert.DoesNotContain("V_CrossServerFightPrepare", p.Screen);
             Assert.Contains("UI Root/V_CrossServerFightOver/Copper: \"1000\"", p.Screen);
@@ -193,7 +188,7 @@ public class CrossServerTests
         using (Play p = Start("'47-6': {'content': {'rewardlist': []}}"))
         {
             OpenRewards(p);
-            Assert.True(Shown("UI Root/V_CrossServerFightReward/tip"));
+            Assert.True(Play.Shown("UI Root/V_CrossServerFightReward/tip"));
             Assert.DoesNotContain("rewardListGrid/item0", p.Screen);
             p.NoErrors();
         }
@@ -262,7 +257,7 @@ public class CrossServerTests
             Assert.Contains(I + "FightNum: \"Round of 16 fight 2\"", p.Screen);
             Assert.Contains(I + "NameLeft: \"Cao Cao\"", p.Screen);
             Assert.Contains(I + "HeadRight [sprite zhangfei]", p.Screen);
-            Assert.True(Shown(I + "LoseLeftT") && Shown(I + "WinRightT") && !Shown(I + "WinLeftT"));
+            Assert.True(Play.Shown(I + "LoseLeftT") && Play.Shown(I + "WinRightT") && !Play.Shown(I + "WinLeftT"));
             p.Click(I + "SeeFightProgress");
             JSONNode req = p.Sent("47-9")[0]["data"];
             Assert.Equal("r2", req["reporter_id"].Value);

@@ -44,7 +44,6 @@ public class GuildTests
 
     static T Model<T>(Play p, string key) where T : ModelBase { return p.Root.MVCManagerInc.get_model(key) as T; }
 
-    static bool Shown(string path) { GameObject g = Player.FindPath(path.TrimEnd('/')); return g != null && g.activeInHierarchy; }
 
     /// <summary>Pushes come after their reply: wait (real time) until they are handled.</summary>
     static void Wait(Func<bool> done)
@@ -84,8 +83,8 @@ public class GuildTests
             Assert.Equal("gold", Data(p, "36-3", "type"));
             Assert.Equal("21", p.Root.UserInfo["team_id"].Value);
             Has(p, "\"Created\"");
-            Assert.True(Shown("UI Root/V_GuildMain"));
-            Assert.False(Shown("UI Root/V_GuildCreate"));
+            Assert.True(Play.Shown("UI Root/V_GuildMain"));
+            Assert.False(Play.Shown("UI Root/V_GuildCreate"));
             p.NoErrors();
         }
     }
@@ -96,11 +95,11 @@ public class GuildTests
         using (Play p = Start(", '36-1': {'content': {'teamlist': []}}"))
         {
             Create(p, 0);
-            Assert.False(Shown("UI Root/V_GuildMain"));
-            Assert.False(Shown(G + "CreateBtn"));
+            Assert.False(Play.Shown("UI Root/V_GuildMain"));
+            Assert.False(Play.Shown(G + "CreateBtn"));
             Has(p, "\"No guilds\"");
             p.Click(G + "BackBtn");
-            Assert.True(Shown("UI Root/V_GuildMain"));
+            Assert.True(Play.Shown("UI Root/V_GuildMain"));
             Assert.Null(p.Root.MVCManagerInc.get_control("C_GuildCreate"));
             p.NoErrors();
         }
@@ -126,7 +125,7 @@ public class GuildTests
             p.Click(I + "ConfirmBtn");
             Assert.Equal("New oath", Data(p, "36-21", "content"));
             Has(p, "V_GuildMain/Announcement: \"New oath\"");
-            Assert.False(Shown(I));
+            Assert.False(Play.Shown(I));
 
             Input(p, "", 2);
             p.Type(I + "Input[0]", "Join");
@@ -147,14 +146,14 @@ public class GuildTests
             Assert.Equal("old", Data(p, "36-23", "oldpassword"));
             Assert.Equal("new", Data(p, "36-23", "newpassword"));
             Has(p, "\"Password set\"");
-            Assert.False(Shown(I));
+            Assert.False(Play.Shown(I));
 
             string got = null;
             Input(p, "", 3).confirm = v => got = v;
             p.Type(I + "Input[0]", "Shu");
             p.Click(I + "ConfirmBtn");
             Assert.Equal("Shu", got);
-            Assert.False(Shown(I));
+            Assert.False(Play.Shown(I));
             Assert.Equal(5, p.Server.Received.Count);
             p.NoErrors();
         }
@@ -181,9 +180,9 @@ public class GuildTests
             p.Click(g + "TipPanel(Clone)/ConfirmBtn");
             Assert.Equal("gold", Data(p, "36-32", "type", 2));
             Has(p, g + "GoldCanbaiNum: \"Done today\"");
-            Assert.False(Shown(g + "CanbBaiBtn"));
+            Assert.False(Play.Shown(g + "CanbBaiBtn"));
             p.Click(g + "CloseBtn");
-            Assert.True(Shown("UI Root/V_GuildMain"));
+            Assert.True(Play.Shown("UI Root/V_GuildMain"));
             p.NoErrors();
         }
     }
@@ -239,8 +238,8 @@ public class GuildTests
             p.Click(V + "Grid/0/IconBtn");
             Assert.Empty(p.Sent("43-2"));
             p.Click(V + "ReturnBtn");
-            Assert.True(Shown("UI Root/V_GuildMain"));
-            Assert.False(Shown("UI Root/V_GuildCopy"));
+            Assert.True(Play.Shown("UI Root/V_GuildMain"));
+            Assert.False(Play.Shown("UI Root/V_GuildCopy"));
             p.NoErrors();
         }
     }
@@ -268,7 +267,7 @@ public class GuildTests
             p.Click(C + "CloseBtn");
             p.Click("UI Root/TipPanel(Clone)/ConfirmBtn");
             Assert.Equal("31", Data(p, "43-6", "team_copy_team_id"));
-            Assert.False(Shown(C));
+            Assert.False(Play.Shown(C));
             p.NoErrors();
         }
     }
@@ -284,7 +283,7 @@ public class GuildTests
         {
             p.Open("C_GuildCopy");
             p.Click(V + "Grid/1/IconBtn");
-            Assert.True(Shown(P + "NoTeamTips"));
+            Assert.True(Play.Shown(P + "NoTeamTips"));
             p.Click(P + "CreateTeamBtn");
             Assert.Equal("1", Data(p, "43-3", "team_copy_id"));
             Has(p, C + "Grid/0/TeamsNum: \"1/2\"");
@@ -301,13 +300,13 @@ public class GuildTests
             Assert.Equal("7", p.Sent("43-9")[0]["data"]["fight_user_ids"][0].Value);
             Assert.DoesNotContain("V_GuildCopyFightSort", p.Screen);
             p.Click(C + "Grid/0/FightBtn");
-            Wait(() => Shown("UI Root/TipPanel(Clone)"));
+            Wait(() => Play.Shown("UI Root/TipPanel(Clone)"));
             Assert.Equal("41", Data(p, "43-15", "team_copy_team_id"));
-            Assert.True(Shown(C + "V_GuildCopyFight/BattleInfoBtn"));
+            Assert.True(Play.Shown(C + "V_GuildCopyFight/BattleInfoBtn"));
             Has(p, V + "LeftTimes: \"2/5\"", "TipPanel(Clone)/Content: \"Dissolved\"");
-            Assert.False(Shown("UI Root/TipPanel(Clone)/CancelBtn"));
+            Assert.False(Play.Shown("UI Root/TipPanel(Clone)/CancelBtn"));
             p.Click("UI Root/TipPanel(Clone)/ConfirmBtn");
-            Assert.False(Shown(C));
+            Assert.False(Play.Shown(C));
             p.NoErrors();
         }
     }
@@ -364,7 +363,7 @@ public class GuildTests
             Has(p, l + "LeftName: \"Liu Bei\"", l + "RightName: \"Yellow Turbans\"");
             p.Click(l + "ArtifactBtn");
             Has(p, "\"Locked\"");
-            Assert.True(Shown("UI Root/V_GuildCopyLose"));
+            Assert.True(Play.Shown("UI Root/V_GuildCopyLose"));
             p.Click(l + "StrongerBtn");
             Assert.NotNull(p.Root.MVCManagerInc.get_control("C_Generals"));
             Assert.Null(p.Root.MVCManagerInc.get_control("C_GuildCopyLose"));
@@ -384,8 +383,8 @@ public class GuildTests
             Has(p, f + "0/RoundNum: \"Round 1\"", f + "0/LeftName: \"Liu Bei\"");
             Has(p, f + "0/RightName: \"Zhang Jiao\"", f + "0/RightIconMc [sprite head_b]");
             Has(p, f + "1/RightIconMc [sprite head_a]");
-            Assert.True(Shown(f + "0/WinRightMc") && Shown(f + "0/LoseLeftMc") && !Shown(f + "0/WinLeftMc"));
-            Assert.True(Shown(f + "1/WinLeftMc"));
+            Assert.True(Play.Shown(f + "0/WinRightMc") && Play.Shown(f + "0/LoseLeftMc") && !Play.Shown(f + "0/WinLeftMc"));
+            Assert.True(Play.Shown(f + "1/WinLeftMc"));
             p.Click(f + "1/FightInfoBtn");
             JSONNode sent = p.Sent("11-6")[0];
             Assert.Equal("778", sent["reporter_id"].Value);

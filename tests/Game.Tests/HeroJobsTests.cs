@@ -40,11 +40,6 @@ public class HeroJobsTests
         return p;
     }
 
-    static bool Shown(string path)
-    {
-        GameObject g = Player.FindPath(path);
-        return g != null && g.activeInHierarchy;
-    }
 
     /// <summary>What the Generals list does for one hero (M_Generals is an edge model that builds none).</summary>
     static void GeneralsItem(Play p, string backId)
@@ -117,7 +112,7 @@ public class HeroJobsTests
             Assert.Contains(item + "Name: \"Guan Yu\"", p.Screen);
             Assert.Contains(item + "ForwardLv: \"+2\"", p.Screen);
             Assert.Contains(item + "Icon [sprite h101]", p.Screen);
-            Assert.True(Shown(item + "Stars[4]") && Shown(item + "StrengthBtn") && !Shown(item + "FashionClothBtn"));
+            Assert.True(Play.Shown(item + "Stars[4]") && Play.Shown(item + "StrengthBtn") && !Play.Shown(item + "FashionClothBtn"));
 
             p.Click(item + "IconBtn");
             Assert.Contains("UI Root/V_HeroInfo/Level: \"Lv.5\"", p.Screen);
@@ -125,11 +120,11 @@ public class HeroJobsTests
             p.Click(item + "StrengthBtn");
             Assert.Contains("UI Root/V_HeroStrength/Name: \"Guan Yu\"", p.Screen);
             p.Click("UI Root/V_HeroStrength/CloseBtn");
-            Assert.True(Shown("UI Root/V_PeopleInfo"));
+            Assert.True(Play.Shown("UI Root/V_PeopleInfo"));
 
             p.Click(item + "LvUpBtn");
             string adv = "UI Root/V_GeneralsAdvanced/";
-            Assert.False(Shown("UI Root/V_Generals"));
+            Assert.False(Play.Shown("UI Root/V_Generals"));
             Assert.Contains(adv + "Name[1]: \"Guan Yu II\"", p.Screen);
             Assert.Contains(adv + "Hp[0]: \"1000\"", p.Screen);
             Assert.Contains(adv + "Attack[1]: \"260\"", p.Screen);
@@ -148,7 +143,7 @@ public class HeroJobsTests
             p.Click(adv + "HeroAdvanceSuccess(Clone)/CloseBtn");
             p.Click(adv + "ReturnBtn");
             Assert.DoesNotContain("V_GeneralsAdvanced", p.Screen);
-            Assert.True(Shown("UI Root/V_Generals") && Shown("UI Root/V_PeopleInfo"));
+            Assert.True(Play.Shown("UI Root/V_Generals") && Play.Shown("UI Root/V_PeopleInfo"));
             p.NoErrors();
         }
     }
@@ -184,7 +179,7 @@ public class HeroJobsTests
             p.Click(v + "ShowDressInfoView");
             Assert.Contains(v + "DressInfoView/Attr_Panel[0]: \"+120\"", p.Screen);
             p.Click(v + "DressInfoView/FashionInfoCloseBtn");
-            Assert.False(Shown(v + "DressInfoView"));
+            Assert.False(Play.Shown(v + "DressInfoView"));
 
             p.Click(v + "DisChargeBtn");
             Assert.Equal("21", p.Sent("18-11")[0]["data"]["user_item_id"].Value);
@@ -195,14 +190,14 @@ public class HeroJobsTests
 
             p.Click(v + "StrengthBtn");
             Assert.NotNull(p.Root.MVCManagerInc.get_model("C_FashionStrength"));
-            Assert.False(Shown("UI Root/V_FashionDress"));
+            Assert.False(Play.Shown("UI Root/V_FashionDress"));
             p.Open("C_FashionDress");
             p.Click(v + "AddFashionDressBtn");
             Assert.NotNull(p.Root.MVCManagerInc.get_model("C_FashionList"));
             p.Open("C_FashionDress");
             p.Click(v + "CloseBtn");
             Assert.DoesNotContain("V_FashionDress", p.Screen);
-            Assert.True(Shown("UI Root/V_Generals") && Shown("UI Root/V_PeopleInfo"));
+            Assert.True(Play.Shown("UI Root/V_Generals") && Play.Shown("UI Root/V_PeopleInfo"));
             p.NoErrors();
         }
     }
@@ -215,14 +210,14 @@ public class HeroJobsTests
         {
             p.Open("C_FashionDress");
             p.Click("UI Root/V_FashionDress/FashionHouseBtn");
-            Assert.False(Shown("UI Root/V_FashionDress"));
+            Assert.False(Play.Shown("UI Root/V_FashionDress"));
             string g = "UI Root/V_FashionDressHouse/FashionGuid/FashionHouseItem(Clone)";
             Assert.Contains(g + "/FashionName: \"Red robe\"", p.Screen);
             Assert.Contains(g + "#2/DressPic [texture DialogHead/gold_q]", p.Screen);
             Assert.Contains(g + "#1/Attrs[0]: \"2\"", p.Screen);
-            Assert.True(Shown(g + "/CurrentDress") && Shown(g + "/ActivedIcon") && !Shown(g + "/GoToGetBtn"));
-            Assert.True(!Shown(g + "#1/CurrentDress") && Shown(g + "#1/ActivedBg") && !Shown(g + "#1/TryDressBtn"));
-            Assert.True(Shown(g + "#2/UnActivedBg") && Shown(g + "#2/GoToGetBtn") && Shown(g + "#2/TryDressBtn"));
+            Assert.True(Play.Shown(g + "/CurrentDress") && Play.Shown(g + "/ActivedIcon") && !Play.Shown(g + "/GoToGetBtn"));
+            Assert.True(!Play.Shown(g + "#1/CurrentDress") && Play.Shown(g + "#1/ActivedBg") && !Play.Shown(g + "#1/TryDressBtn"));
+            Assert.True(Play.Shown(g + "#2/UnActivedBg") && Play.Shown(g + "#2/GoToGetBtn") && Play.Shown(g + "#2/TryDressBtn"));
 
             p.Click(g + "#2/TryDressBtn");
             Assert.Contains("UI Root/FashionHouseTryDress(Clone)/TryDressPic [texture DialogHead/gold_q]", p.Screen);
@@ -249,8 +244,8 @@ public class HeroJobsTests
             Assert.DoesNotContain("FashionDressName:", p.Screen);
             p.Click("UI Root/V_FashionDress/FashionHouseBtn");
             string g = "UI Root/V_FashionDressHouse/FashionGuid/FashionHouseItem(Clone)";
-            Assert.True(Shown(g + "/TryDressBtn") && Shown(g + "#1/TryDressBtn") && Shown(g + "#2/TryDressBtn"));
-            Assert.False(Shown(g + "/CurrentDress"));
+            Assert.True(Play.Shown(g + "/TryDressBtn") && Play.Shown(g + "#1/TryDressBtn") && Play.Shown(g + "#2/TryDressBtn"));
+            Assert.False(Play.Shown(g + "/CurrentDress"));
         }
     }
 
@@ -260,7 +255,7 @@ public class HeroJobsTests
         using (Play p = new Play("{}"))
         {
             p.Open("C_Destiny");
-            Assert.True(Shown("UI Root/V_Destiny"));
+            Assert.True(Play.Shown("UI Root/V_Destiny"));
             p.NoErrors();
         }
     }
@@ -283,9 +278,9 @@ public class HeroJobsTests
             Assert.Contains(s + "Equips[0]/Name: \"Blade\"", p.Screen);
             Assert.Contains(s + "Equips[0]/StrengthLv: \"4\"", p.Screen);
             Assert.Contains(s + "Equips[0]/Icon [sprite blade]", p.Screen);
-            Assert.True(Shown(s + "Equips[0]/SuitEffect"));
+            Assert.True(Play.Shown(s + "Equips[0]/SuitEffect"));
             Assert.Contains(s + "Jibans[0]/HeroName: \"Zhang Fei\"", p.Screen);
-            Assert.True(Shown(s + "Jibans[1]/AddObj") && !Shown(s + "Jibans[0]/AddObj"));
+            Assert.True(Play.Shown(s + "Jibans[1]/AddObj") && !Play.Shown(s + "Jibans[0]/AddObj"));
 
             p.Click(s + "Equips[0]/IconBtn");
             Assert.IsType<M_SuitEquipInfo>(p.Root.MVCManagerInc.get_model("C_EquipInfo"));
@@ -293,13 +288,13 @@ public class HeroJobsTests
             Assert.Contains("UI Root/V_HeroInfo/Name: \"Zhang Fei\"", p.Screen);
             p.Click("UI Root/V_HeroInfo/CloseBtn");
             p.Click(s + "Jibans[1]/AddBtn");
-            Assert.True(Shown("UI Root/V_ChangeHero"));
+            Assert.True(Play.Shown("UI Root/V_ChangeHero"));
 
             p.Click(s + "Equips[4]/AddBtn");
             Assert.Contains("\"not open yet\"", p.Screen);
             Assert.Null(p.Root.MVCManagerInc.get_control("C_ChangeEquip"));
             p.Click(s + "Equips[1]/AddBtn");
-            Assert.True(Shown("UI Root/V_ChangeEquip"));
+            Assert.True(Play.Shown("UI Root/V_ChangeEquip"));
             p.NoErrors();
         }
     }

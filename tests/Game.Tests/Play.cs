@@ -46,6 +46,13 @@ public sealed class Play : IDisposable
 
     public string Screen => Player.Dump();
 
+    /// <summary>Whether the object at this path is shown (active in the hierarchy).</summary>
+    public static bool Shown(string path)
+    {
+        GameObject g = Player.FindPath(path.TrimEnd('/'));
+        return g != null && g.activeInHierarchy;
+    }
+
     public void Click(string path)
     {
         Assert.Equal("clicked " + path, Player.Click(path));
