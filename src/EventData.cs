@@ -5,13 +5,11 @@ using UnityEngine;
 /// </summary>
 public class EventData
 {
-    public object Sender;
     public string Name;
     public object Data;
 
     public EventData(object sender, string name = null, object data = null)
     {
-        Sender = sender;
         Name = name;
         Data = data;
     }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using SimpleJSON;
 using UnityEngine;
 
@@ -15,8 +14,6 @@ public class SceneConfig : MonoBehaviour
     /// 声音开关：这个版本没有声音
     /// </summary>
     public bool PlayMusic;
-
-    private Dictionary<string, List<Texture>> textures = new Dictionary<string, List<Texture>>();
 
     public static SceneConfig instance()
     {
@@ -59,22 +56,16 @@ public class SceneConfig : MonoBehaviour
         obj.GetComponent<SystemTips>().setText(msg);
     }
 
+    /// <summary>
+    /// 按组加载贴图；ReleaseTexture 释放一组（这里没有要释放的资源）
+    /// </summary>
     public Texture LoadTexture(string resPath, string group)
     {
-        Texture tex = Resources.Load(resPath, typeof(Texture)) as Texture;
-        List<Texture> list;
-        if (!textures.TryGetValue(group, out list))
-        {
-            list = new List<Texture>();
-            textures[group] = list;
-        }
-        list.Add(tex);
-        return tex;
+        return Resources.Load(resPath, typeof(Texture)) as Texture;
     }
 
     public void ReleaseTexture(string group)
     {
-        textures.Remove(group);
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for the game's server, command line: dotnet run --project stubs/GameServer -- replies.json [port]
-// Without a port it takes "port" from the game's settings (src/Resources/Settings.json), else 9100.
+// Without a port it takes "port" from the game's settings (src/Resources/Settings.json).
 using System;
 using System.IO;
 using System.Threading;
@@ -36,13 +36,7 @@ namespace GameServer
             string found = File.Exists(rel) ? rel : null;
             for (var dir = new FileInfo(repliesPath).Directory; found == null && dir != null; dir = dir.Parent)
                 if (File.Exists(Path.Combine(dir.FullName, rel))) found = Path.Combine(dir.FullName, rel);
-            if (found != null)
-            {
-                JSONNode settings = JSON.Parse(File.ReadAllText(found));
-                int port;
-                if (settings != null && int.TryParse(settings["port"].Value, out port)) return port;
-            }
-            return 9100;
+            return int.Parse(JSON.Parse(File.ReadAllText(found ?? rel))["port"].Value);
         }
     }
 }

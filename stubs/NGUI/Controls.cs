@@ -153,11 +153,10 @@ public class UITweener : MonoBehaviour
 
 public class TweenPosition : UITweener
 {
-    public Vector3 to;
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
         var tw = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
-        tw.duration = duration; tw.to = pos;
+        tw.duration = duration;
         go.transform.localPosition = pos;
         return tw;
     }
@@ -165,11 +164,10 @@ public class TweenPosition : UITweener
 
 public class TweenScale : UITweener
 {
-    public Vector3 to;
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
         var tw = go.GetComponent<TweenScale>() ?? go.AddComponent<TweenScale>();
-        tw.duration = duration; tw.to = scale;
+        tw.duration = duration;
         go.transform.localScale = scale;
         return tw;
     }

@@ -1,5 +1,5 @@
-// Replacement for the SimpleJSON library (classic 2012 API), written from the game's calls and
-// /work/shared/notes/api-json-sqlite.md §1.2-1.3; not the original library's code.
+// Replacement for the SimpleJSON library (classic 2012 API), written from the game's calls in src/;
+// not the original library's code.
 // Every value is kept as text; missing keys and out-of-range indexes give lazy nodes that compare equal
 // to null and attach themselves to their parent when written into.
 using System;

@@ -146,7 +146,6 @@ namespace UnityEngine
             if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
         }
         public override string name { get { return go == null ? mName : go.name; } set { if (go != null) go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         /// <summary>Unity 4: sets the GameObject active.</summary>
         public bool active { get { return go.activeSelf; } set { go.SetActive(value); } }
         public Animation animation { get { return GetComponent<Animation>() ?? go.AddComponent<Animation>(); } }
@@ -155,7 +154,6 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
         public Component GetComponent(string type) { return go.GetComponent(type); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 
         /// <summary>What this component shows on the text screen (Player.Dump), e.g. `: "text"` or ` [sprite x]`; null = nothing.</summary>
         public virtual string ScreenText() { return null; }
@@ -218,14 +216,12 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public string lastPlayed;
-        public bool Play(string animation) { lastPlayed = animation; return true; }
+        public bool Play(string animation) { return true; }
     }
 
     /// <summary>Art is a blank placeholder named by its path.</summary>
     public class Texture : Object
     {
-        public Texture() { }
         public Texture(string name) { mName = name; }
     }
 }

@@ -34,9 +34,6 @@ namespace UnityEngine
 
         // ---------- loop ----------
 
-        /// <summary>One frame: Awakes, Starts, Updates, coroutines, invokes, end-of-frame coroutines, destroys, clock += 0.1 s.</summary>
-        public static void Frame() { Step(true); }
-
         public static void Run(float seconds) { for (int i = (int)Math.Round(seconds / DeltaTime); i > 0; i--) Step(true); }
 
         /// <summary>Runs frames until nothing is pending (see Pending), at most maxSeconds of game time and 10 s of real time.</summary>

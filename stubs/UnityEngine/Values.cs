@@ -39,8 +39,6 @@ namespace UnityEngine
         public static Color white { get { return new Color(1, 1, 1); } }
         public static Color black { get { return new Color(0, 0, 0); } }
         public static Color blue { get { return new Color(0, 0, 1); } }
-        public static Color red { get { return new Color(1, 0, 0); } }
-        public static Color green { get { return new Color(0, 1, 0); } }
         public static Color gray { get { return new Color(.5f, .5f, .5f); } }
         public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
@@ -89,12 +87,5 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine("[log] " + message); }
-    }
-
-    public static class Time
-    {
-        public static float time { get { return (float)Player.clock; } }
-        public static float deltaTime { get { return Player.DeltaTime; } }
-        public static int frameCount { get { return Player.frame; } }
     }
 }

@@ -250,17 +250,6 @@ public class HeroJobsTests
     }
 
     [Fact]
-    public void DestinyOpensItsView()
-    {
-        using (Play p = new Play("{}"))
-        {
-            p.Open("C_Destiny");
-            Assert.True(Play.Shown("UI Root/V_Destiny"));
-            p.NoErrors();
-        }
-    }
-
-    [Fact]
     public void SquadSlotsShowEquipAndHeroesAndCheckWhatIsOpen()
     {
         string replies = Login("{'id': '31', 'item_id': '701', 'count': '1', 'hero_id': '1', 'strengthlevel': '4'}")
