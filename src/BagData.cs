@@ -104,6 +104,14 @@ public class BagData
     }
 
     /// <summary>
+    /// 武将（玩家武将 id）穿戴的道具
+    /// </summary>
+    public List<Goods> getGoodsByHeroId(string heroId)
+    {
+        return goodsList.FindAll(g => g.getHeroId().ToString() == heroId);
+    }
+
+    /// <summary>
     /// 玩家拥有的时装（type 14）
     /// </summary>
     public List<Goods> getFashion()

@@ -16,5 +16,6 @@ public class C_Generals : ControlBase
         BuildView("V_Generals");
         Viewer = ViewerGameObj.GetComponent(typeof(V_Generals)) as V_Generals;
         Modeler.Viewer = Viewer;
+        Modeler.init();
     }
 }

@@ -18,4 +18,13 @@ public class C_GuildMain : ControlBase
         Modeler.Viewer = Viewer;
         Modeler.init();
     }
+
+    /// <summary>
+    /// 子界面返回时再显示：显示当前的帮派信息（如参拜后的个人贡献）
+    /// </summary>
+    public override void show()
+    {
+        base.show();
+        Modeler.refreshteaminfo(_root.GuildInfo["teaminfo"]);
+    }
 }

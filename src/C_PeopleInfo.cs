@@ -16,5 +16,15 @@ public class C_PeopleInfo : ControlBase
         BuildView("V_PeopleInfo");
         Viewer = ViewerGameObj.GetComponent(typeof(V_PeopleInfo)) as V_PeopleInfo;
         Modeler.Viewer = Viewer;
+        Modeler.init();
+    }
+
+    /// <summary>
+    /// 再显示时（武将界面返回）显示当前的玩家信息
+    /// </summary>
+    public override void show()
+    {
+        base.show();
+        Modeler.init();
     }
 }

@@ -31,6 +31,11 @@ public class Goods
     public int getStrengthlevel() { return BackData["strengthlevel"].AsInt; }
     public int getForwardlevel() { return BackData["forwardlevel"].AsInt; }
     public int getType() { return data["type"].AsInt; }
+
+    /// <summary>
+    /// 装备栏：1-4 装备，5-6 宝物（同 EquipInfo.category）
+    /// </summary>
+    public int getCategory() { return data["category"].AsInt; }
     public int getStars() { return data["stars"].AsInt; }
     public int getSuit_id() { return data["suit_id"].AsInt; }
     public string getName() { return data["name"].Value; }

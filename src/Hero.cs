@@ -60,7 +60,7 @@ public class Hero
     public int getAttr(string column) { return data[column].AsInt; }
 
     /// <summary>
-    /// 阵上位置：0 不在阵上
+    /// 阵上位置：0 主角，> 0 阵上，< 0 不在阵上
     /// </summary>
     public int getPosition() { return BackData["position"].AsInt; }
     public int getStrengthlevel() { return BackData["strengthlevel"].AsInt; }

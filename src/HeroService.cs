@@ -7,7 +7,7 @@ using SimpleJSON;
 public class HeroService
 {
     /// <summary>
-    /// 主角：玩家最先得到的武将（登录回包 herolist 的第一项）
+    /// 主角：herolist 中 position 为 0 的武将（阵上的 > 0，不在阵上的 < 0）
     /// </summary>
     public Hero RoleHeroInfo = new Hero();
 
@@ -50,7 +50,7 @@ public class HeroService
             }
             if (hero == null)
             {
-                hero = RoleHeroInfo.getBackId() == string.Empty ? RoleHeroInfo : new Hero();
+                hero = RoleHeroInfo.getBackId() == string.Empty && back["position"].AsInt == 0 ? RoleHeroInfo : new Hero();
                 heroList.Add(hero);
             }
             if (hero.getId() != back["hero_id"].AsInt)
@@ -69,6 +69,7 @@ public class HeroService
         Hero hero = LoadSampleById(heroId);
         JSONNode back = new JSONClass();
         back["hero_id"] = heroId;
+        back["position"] = "-1";
         hero.setBackData(back);
         heroList.Add(hero);
     }
@@ -83,14 +84,14 @@ public class HeroService
     }
 
     /// <summary>
-    /// 阵容（UserInfo["site"] 的一项，武将样本 id）中的武将：优先阵上的，没有时为 null
+    /// 阵容（UserInfo["site"] 的一项，武将样本 id）中的武将：优先阵上的（含主角），没有时为 null
     /// </summary>
     public Hero getLineupHeroBySampleId(string id)
     {
         Hero found = null;
         foreach (Hero hero in heroList)
         {
-            if (hero.getId().ToString() == id && (found == null || hero.getPosition() > 0))
+            if (hero.getId().ToString() == id && (found == null || hero.getPosition() >= 0))
             {
                 found = hero;
             }
@@ -99,19 +100,27 @@ public class HeroService
     }
 
     /// <summary>
-    /// 玩家拥有的某样本武将；free 为真时只要不在阵上的（可作进阶材料的）
+    /// 玩家拥有的某样本武将；free 为真时只要不在阵上的（position < 0，可作进阶材料的）
     /// </summary>
     public List<Hero> getHerosByHeroId(string heroId, bool free)
     {
         List<Hero> list = new List<Hero>();
         foreach (Hero hero in heroList)
         {
-            if (hero.getId().ToString() == heroId && (!free || hero.getPosition() == 0))
+            if (hero.getId().ToString() == heroId && (!free || hero.getPosition() < 0))
             {
                 list.Add(hero);
             }
         }
         return list;
+    }
+
+    /// <summary>
+    /// 玩家的全部武将（武将列表）
+    /// </summary>
+    public List<Hero> getAllHeros()
+    {
+        return heroList;
     }
 
     public List<Hero> getAllHerosPositionGreaterThanZero()

@@ -14,7 +14,39 @@ public class M_GuildMain : ModelBase
 
     public void init()
     {
+        Viewer.OtherGuildsBtn.onClick.Add(new EventDelegate(this, "on_otherGuilds_click", new EventData(this, null)));
+        Viewer.AnnouncementBtn.onClick.Add(new EventDelegate(this, "on_announcement_click", new EventData(this, null)));
+        Viewer.ModuleBtns[1].onClick.Add(new EventDelegate(this, "on_module_click", new EventData(this, null, "C_GuildVisitsGuangong")));
+        Viewer.ModuleBtns[4].onClick.Add(new EventDelegate(this, "on_module_click", new EventData(this, null, "C_GuildCopy")));
         refreshteaminfo(_root.GuildInfo["teaminfo"]);
+    }
+
+    /// <summary>
+    /// 其他帮派：帮派列表，返回时回到主界面（setTag 0）
+    /// </summary>
+    private void on_otherGuilds_click()
+    {
+        C_GuildCreate ctr = new C_GuildCreate();
+        _root.MVCManagerInc.add_control("C_GuildCreate", ctr);
+        ctr.Modeler.setTag(0);
+    }
+
+    /// <summary>
+    /// 公告：修改帮派公告（36-21）
+    /// </summary>
+    private void on_announcement_click()
+    {
+        C_GuildInput ctr = new C_GuildInput();
+        _root.MVCManagerInc.add_control("C_GuildInput", ctr);
+        ctr.Modeler.setInfo(_root.GuildInfo["teaminfo"]["intro"], 1);
+    }
+
+    /// <summary>
+    /// 建筑按钮（下标同 levelUpIds）：[1] 关公祠、[4] 帮派副本
+    /// </summary>
+    private void on_module_click(EventData e)
+    {
+        _root.MVCManagerInc.add_control((string)e.Data, null);
     }
 
     /// <summary>

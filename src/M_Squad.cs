@@ -33,7 +33,7 @@ public class M_Squad : ModelBase
     }
 
     /// <summary>
-    /// 显示上阵武将（C_Squad.show 再次打开时调用）
+    /// 显示主角和上阵武将（C_Squad.show 再次打开时调用）
     /// </summary>
     public void Show()
     {
@@ -45,6 +45,7 @@ public class M_Squad : ModelBase
         Viewer.IconGrid.transform.DetachChildren();
 
         heroList = _root.heroService.getAllHerosPositionGreaterThanZero();
+        heroList.Insert(0, _root.heroService.RoleHeroInfo);
         for (int i = 0; i < heroList.Count; i++)
         {
             Transform icon = Instantiate(Viewer.SquadIconItem) as Transform;
@@ -72,7 +73,7 @@ public class M_Squad : ModelBase
     }
 
     /// <summary>
-    /// 选中第 index 个上阵武将（头像点击）
+    /// 选中第 index 个上阵武将（头像点击）：信息和它穿戴的装备
     /// </summary>
     public void selectHero(int index)
     {
@@ -84,6 +85,11 @@ public class M_Squad : ModelBase
         for (int i = 0; i < Viewer.Stars.Length; i++)
         {
             Viewer.Stars[i].SetActive(i < hero.getStars());
+        }
+        List<Goods> equips = _root.BagDataInc.getGoodsByHeroId(hero.getBackId());
+        for (int i = 0; i < Viewer.Equips.Length; i++)
+        {
+            Viewer.Equips[i].initData(equips.Find(g => g.getCategory() == Viewer.Equips[i].category));
         }
         for (int i = 0; i < iconList.Count; i++)
         {

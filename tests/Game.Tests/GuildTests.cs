@@ -94,7 +94,8 @@ public class GuildTests
     {
         using (Play p = Start(", '36-1': {'content': {'teamlist': []}}"))
         {
-            Create(p, 0);
+            p.Click("UI Root/V_GuildMain/OtherGuildsBtn");
+            Assert.Equal("1", Data(p, "36-1", "page"));
             Assert.False(Play.Shown("UI Root/V_GuildMain"));
             Assert.False(Play.Shown(G + "CreateBtn"));
             Has(p, "\"No guilds\"");
@@ -119,8 +120,8 @@ public class GuildTests
         string r = ", '36-21': {'content': {'teaminfo': {'name': 'Peach', 'intro': 'New oath'}}}, '36-20': {'content': {'teaminfo': {'intro': 'Join'}}}, '36-23': {'content': {}}";
         using (Play p = Start(r))
         {
-            Input(p, "Oath", 1);
-            Has(p, "V_GuildInput/Title: \"Notice\"");
+            p.Click("UI Root/V_GuildMain/AnnouncementBtn");
+            Has(p, "V_GuildInput/Title: \"Notice\"", I + "Input[0] [input \"Oath\"]");
             p.Type(I + "Input[0]", "New oath");
             p.Click(I + "ConfirmBtn");
             Assert.Equal("New oath", Data(p, "36-21", "content"));
@@ -167,7 +168,8 @@ public class GuildTests
             "{'content': {'teamtempleinfo': {'alreadytypelist': ['worth', 'gold'], 'remains': '7'}, 'teammemberinfo': {'worth': '100'}, 'rewards': ''}}]";
         using (Play p = Start(r))
         {
-            p.Open("C_GuildVisitsGuangong");
+            p.Click("UI Root/V_GuildMain/ModuleBtns[1]");
+            Assert.False(Play.Shown("UI Root/V_GuildMain"));
             string g = "UI Root/V_GuildVisitsGuangong/";
             Has(p, g + "Lv: \"lv.2\"", g + "NextLevelNeed: \"300\"", g + "LeftNum: \"9\"");
             p.Click(g + "CanbBaiBtn");
@@ -182,7 +184,7 @@ public class GuildTests
             Has(p, g + "GoldCanbaiNum: \"Done today\"");
             Assert.False(Play.Shown(g + "CanbBaiBtn"));
             p.Click(g + "CloseBtn");
-            Assert.True(Play.Shown("UI Root/V_GuildMain"));
+            Has(p, "UI Root/V_GuildMain/PersonalContribution: \"100\"");
             p.NoErrors();
         }
     }
@@ -224,7 +226,7 @@ public class GuildTests
         string r = Copy + ", '43-13': {'content': {'teamcopy': {'remainfightnums': '4', 'maxfightnums': '6'}, 'purse': {'gold': '30'}}}";
         using (Play p = Start(r))
         {
-            p.Open("C_GuildCopy");
+            p.Click("UI Root/V_GuildMain/ModuleBtns[4]");
             Has(p, V + "Grid/1/Name: \"Yellow Turbans\"", V + "Grid/1/TeamNum: \"Teams: 1\"");
             Has(p, V + "Grid/0/Name: \"Dong Zhuo\"", V + "LeftTimes: \"3/5\"");
             p.Click(V + "AddFightTimesBtn");

@@ -6,12 +6,13 @@ using Xunit;
 public class HeroJobsTests
 {
     const string Area = "'arealist': {'content': {'arealist': [{'id': '7', 'name': 'S7', 'status': 'new'}]}}";
-    const string Heroes = "'herolist': [{'id': '1', 'hero_id': '101', 'position': '1', 'forwardlevel': '2', 'strengthlevel': '5', 'dress_id': '501'}, " +
-        "{'id': '2', 'hero_id': '102', 'position': '2', 'forwardlevel': '1', 'strengthlevel': '3'}, {'id': '3', 'hero_id': '101', 'position': '0', 'forwardlevel': '1'}]";
-    const string User = "'userinfo': {'nickname': 'Liu', 'gender': '0', 'strength': '1200', 'copper': '9000', 'gold': '30', 'site': ['101', '102', '0', '0', '0', '0']}";
+    const string Heroes = "'herolist': [{'id': '1', 'hero_id': '101', 'position': '1', 'forwardlevel': '2', 'strengthlevel': '5'}, " +
+        "{'id': '2', 'hero_id': '102', 'position': '2', 'forwardlevel': '1', 'strengthlevel': '3'}, {'id': '3', 'hero_id': '101', 'position': '-1', 'forwardlevel': '1'}, " +
+        "{'id': '4', 'hero_id': '106', 'position': '0', 'forwardlevel': '6', 'strengthlevel': '9', 'dress_id': '501'}]";
+    const string User = "'userinfo': {'nickname': 'Liu', 'gender': '0', 'strength': '1200', 'copper': '9000', 'gold': '30', 'site': ['101', '102', '0', '0', '0', '0'], 'level': '30', 'vip': '2'}";
     const string HeroRows = "INSERT INTO sg_hero (id, name, stars, quanjiangpic, color, headpic, nation, quality, forwardstep, heroevolution, hp, atk, def, mdef) VALUES " +
         "(101, 'Guan Yu', 5, 'gy', 5, 'h101', 1, 13, '0|200,1|201,2|202,3|203', '0|101,1|101,2|101,3|105,4|105', 1000, 200, 80, 60), " +
-        "(102, 'Zhang Fei', 3, 'zf', 3, 'h102', 1, 12, '0|200,1|201,2|202', '', 900, 180, 70, 50), (105, 'Guan Yu II', 5, 'gy2', 5, 'h105', 1, 15, '', '', 1300, 260, 100, 75);";
+        "(102, 'Zhang Fei', 3, 'zf', 3, 'h102', 1, 12, '0|200,1|201,2|202', '', 900, 180, 70, 50), (105, 'Guan Yu II', 5, 'gy2', 5, 'h105', 1, 15, '', '', 1300, 260, 100, 75), (106, 'Liu Bei', 3, 'lb', 3, 'h106', 1, 11, '', '', 800, 150, 60, 40);";
 
     static string Login(string items, string more = "")
     {
@@ -41,18 +42,10 @@ public class HeroJobsTests
     }
 
 
-    /// <summary>What the Generals list does for one hero (M_Generals is an edge model that builds none).</summary>
-    static void GeneralsItem(Play p, string backId)
+    /// <summary>The Generals page as its menu opens it (people bar, then the list).</summary>
+    static void Generals(Play p)
     {
-        p.Open("C_Generals");
-        V_Generals v = (p.Root.MVCManagerInc.get_control("C_Generals") as C_Generals).Viewer;
-        Transform t = Object.Instantiate(v.GeneralsItem) as Transform;
-        t.parent = v.Grid.transform;
-        t.name = "item" + backId;
-        C_GeneralsItem item = new C_GeneralsItem();
-        item.Build(t.gameObject, v.Grid.transform);
-        item.Modeler.initData(p.Root.heroService.loadDataByBackId(backId));
-        Player.RunUntilIdle();
+        p.Open("C_PeopleInfo").Open("C_Generals");
     }
 
     [Fact]
@@ -99,7 +92,7 @@ public class HeroJobsTests
     }
 
     [Fact]
-    public void GeneralsItemOpensInfoStrengthAndAdvance()
+    public void GeneralsListsTheHeroesAndAnItemOpensInfoStrengthAndAdvance()
     {
         string advance = ", '18-2': {'content': {'herolist': [{'id': '1', 'hero_id': '101', 'position': '1', 'forwardlevel': '3', 'strengthlevel': '5'}, {'id': '3'}], " +
             "'itemlist': [{'id': '11', 'item_id': '301', 'count': '0'}], 'purse': {'copper': '4000'}, 'userinfo': {'site': ['101', '102', '0', '0', '0', '0']}}}";
@@ -107,8 +100,10 @@ public class HeroJobsTests
             "INSERT INTO sg_heroforward VALUES (201, '5000', '301|2', '101|1'), (202, '6000', '301|3', '101|1');";
         using (Play p = Enter(Login("{'id': '11', 'item_id': '301', 'count': '1'}", advance).Replace(", 'dress_id': '501'", ""), rows))
         {
-            GeneralsItem(p, "1");
-            string item = "UI Root/V_Generals/Grid/item1/";
+            Generals(p);
+            string item = "UI Root/V_Generals/Grid/0/";
+            Assert.Contains("UI Root/V_Generals/Grid/1/Name: \"Zhang Fei\"", p.Screen);
+            Assert.Contains("UI Root/V_Generals/Grid/3/Name: \"Liu Bei\"", p.Screen);
             Assert.Contains(item + "Name: \"Guan Yu\"", p.Screen);
             Assert.Contains(item + "ForwardLv: \"+2\"", p.Screen);
             Assert.Contains(item + "Icon [sprite h101]", p.Screen);
@@ -144,27 +139,49 @@ public class HeroJobsTests
             p.Click(adv + "ReturnBtn");
             Assert.DoesNotContain("V_GeneralsAdvanced", p.Screen);
             Assert.True(Play.Shown("UI Root/V_Generals") && Play.Shown("UI Root/V_PeopleInfo"));
+            Assert.Contains("UI Root/V_PeopleInfo/Coin: \"4000\"", p.Screen);
             p.NoErrors();
         }
     }
 
     [Fact]
-    public void ALowStarHeroOnStageCannotAdvance()
+    public void ALowStarHeroOnStageCannotAdvanceTheMainHeroStopsAtSix()
     {
-        using (Play p = Enter(Login(""), HeroRows + "INSERT INTO sg_language VALUES (10191, 'needs four stars');"))
+        using (Play p = Enter(Login("").Replace(", 'dress_id': '501'", ""), HeroRows + "INSERT INTO sg_language VALUES (10191, 'needs four stars');"))
         {
-            GeneralsItem(p, "2");
-            p.Click("UI Root/V_Generals/Grid/item2/LvUpBtn");
+            Generals(p);
+            string g = "UI Root/V_Generals/Grid/";
+            Assert.True(Play.Shown(g + "3/FashionClothBtn") && !Play.Shown(g + "3/StrengthBtn") && Play.Shown(g + "3/OnStageLabelObj"));
+            Assert.False(Play.Shown(g + "2/OnStageLabelObj"));
+            p.Click(g + "1/LvUpBtn");
             Assert.Contains("\"needs four stars\"", p.Screen);
             Assert.DoesNotContain("V_GeneralsAdvanced", p.Screen);
+            p.Click(g + "3/LvUpBtn");
+            Assert.True(Play.Shown("UI Root/V_GeneralsAdvanced/ToTop") && !Play.Shown("UI Root/V_GeneralsAdvanced/RightBody"));
+        }
+    }
+
+    [Fact]
+    public void PeopleBarShowsTheLoginsPlayer()
+    {
+        using (Play p = Enter(Login(""), HeroRows))
+        {
+            p.Open("C_PeopleInfo");
+            string v = "UI Root/V_PeopleInfo/";
+            Assert.Contains(v + "Name: \"Liu\"", p.Screen);
+            Assert.Contains(v + "Level: \"30\"", p.Screen);
+            Assert.Contains(v + "VipLevel: \"2\"", p.Screen);
+            Assert.Contains(v + "Coin: \"9000\"", p.Screen);
+            Assert.Contains(v + "Gold: \"30\"", p.Screen);
+            p.NoErrors();
         }
     }
 
     [Fact]
     public void FashionDressShowsTheWornFashionAndTakesItOff()
     {
-        string items = "{'id': '21', 'item_id': '501', 'count': '1', 'hero_id': '1', 'strengthlevel': '2'}, {'id': '22', 'item_id': '502', 'count': '1'}";
-        string off = ", '18-11': {'content': {'herolist': [{'id': '1', 'hero_id': '101', 'position': '1', 'dress_id': '0'}], 'itemlist': [{'id': '21', 'item_id': '501', 'count': '1', 'hero_id': '0'}]}}";
+        string items = "{'id': '21', 'item_id': '501', 'count': '1', 'hero_id': '4', 'strengthlevel': '2'}, {'id': '22', 'item_id': '502', 'count': '1'}";
+        string off = ", '18-11': {'content': {'herolist': [{'id': '4', 'hero_id': '106', 'position': '0', 'dress_id': '0'}], 'itemlist': [{'id': '21', 'item_id': '501', 'count': '1', 'hero_id': '0'}]}}";
         using (Play p = Enter(Login(items, off), FashionRows()))
         {
             p.Open("C_FashionDress");
@@ -183,8 +200,8 @@ public class HeroJobsTests
 
             p.Click(v + "DisChargeBtn");
             Assert.Equal("21", p.Sent("18-11")[0]["data"]["user_item_id"].Value);
-            Assert.Equal("1", p.Sent("18-11")[0]["data"]["user_hero_id"].Value);
-            Assert.Contains(v + "RoleHeroPic [texture DialogHead/gy]", p.Screen);
+            Assert.Equal("4", p.Sent("18-11")[0]["data"]["user_hero_id"].Value);
+            Assert.Contains(v + "RoleHeroPic [texture DialogHead/lb]", p.Screen);
             Assert.DoesNotContain(v + "FashionDressName: \"Red robe\"", p.Screen);
             Assert.Null(p.Root.heroService.RoleHeroInfo.getDressdata());
 
@@ -205,7 +222,7 @@ public class HeroJobsTests
     [Fact]
     public void FashionHouseMarksOwnedFashionsAndOffersTryOnAndWaysToGet()
     {
-        string items = "{'id': '21', 'item_id': '501', 'count': '1', 'hero_id': '1', 'strengthlevel': '2'}, {'id': '22', 'item_id': '502', 'count': '1'}";
+        string items = "{'id': '21', 'item_id': '501', 'count': '1', 'hero_id': '4', 'strengthlevel': '2'}, {'id': '22', 'item_id': '502', 'count': '1'}";
         using (Play p = Enter(Login(items), FashionRows()))
         {
             p.Open("C_FashionDress");
@@ -240,7 +257,7 @@ public class HeroJobsTests
         using (Play p = Enter(Login("").Replace(", 'dress_id': '501'", ""), FashionRows()))
         {
             p.Open("C_FashionDress");
-            Assert.Contains("UI Root/V_FashionDress/RoleHeroPic [texture DialogHead/gy]", p.Screen);
+            Assert.Contains("UI Root/V_FashionDress/RoleHeroPic [texture DialogHead/lb]", p.Screen);
             Assert.DoesNotContain("FashionDressName:", p.Screen);
             p.Click("UI Root/V_FashionDress/FashionHouseBtn");
             string g = "UI Root/V_FashionDressHouse/FashionGuid/FashionHouseItem(Clone)";
@@ -261,40 +278,57 @@ public class HeroJobsTests
     }
 
     [Fact]
-    public void SquadSlotsShowEquipAndHeroesAndCheckWhatIsOpen()
+    public void SquadShowsTheMainHeroAndTheSelectedHerosEquipment()
     {
-        string replies = Login("{'id': '31', 'item_id': '701', 'count': '1', 'hero_id': '1', 'strengthlevel': '4'}")
+        string replies = Login("{'id': '31', 'item_id': '701', 'count': '1', 'hero_id': '4', 'strengthlevel': '4'}, {'id': '32', 'item_id': '702', 'count': '1', 'hero_id': '1'}")
             .Replace("'login': {'content': {", "'login': {'content': {'modules': {'treasurestrength': false}, ");
-        string rows = HeroRows + "INSERT INTO sg_item (id, type, stars, name, icon1, suit_id) VALUES (701, 1, 4, 'Blade', 'blade', 3);" +
+        string rows = HeroRows + "INSERT INTO sg_item (id, type, stars, name, icon1, suit_id, category) VALUES (701, 1, 4, 'Blade', 'blade', 3, 1), (702, 11, 3, 'Seal', 'seal', 0, 5);" +
             "INSERT INTO sg_language VALUES (10071, 'not open yet');";
-        using (Play p = Enter(replies, rows))
+        using (Play p = Enter(replies.Replace(", 'dress_id': '501'", ""), rows))
         {
             p.Open("C_Squad");
-            V_Squad v = (p.Root.MVCManagerInc.get_control("C_Squad") as C_Squad).Viewer;
-            v.Equips[0].initData(p.Root.BagDataInc.getGoodsByItemId(701)[0]);
-            v.Jibans[0].initIcon(false, p.Root.heroService.loadDataByBackId("2"));
-            v.Jibans[1].initIcon(false, null);
             string s = "UI Root/V_Squad/";
+            Assert.Contains("Liu Bei\"", p.Screen);
             Assert.Contains(s + "Equips[0]/Name: \"Blade\"", p.Screen);
             Assert.Contains(s + "Equips[0]/StrengthLv: \"4\"", p.Screen);
             Assert.Contains(s + "Equips[0]/Icon [sprite blade]", p.Screen);
-            Assert.True(Play.Shown(s + "Equips[0]/SuitEffect"));
-            Assert.Contains(s + "Jibans[0]/HeroName: \"Zhang Fei\"", p.Screen);
-            Assert.True(Play.Shown(s + "Jibans[1]/AddObj") && !Play.Shown(s + "Jibans[0]/AddObj"));
-
+            Assert.True(Play.Shown(s + "Equips[0]/SuitEffect") && !Play.Shown(s + "Equips[4]/Icon"));
             p.Click(s + "Equips[0]/IconBtn");
             Assert.IsType<M_SuitEquipInfo>(p.Root.MVCManagerInc.get_model("C_EquipInfo"));
-            p.Click(s + "Jibans[0]/IconBtn");
-            Assert.Contains("UI Root/V_HeroInfo/Name: \"Zhang Fei\"", p.Screen);
-            p.Click("UI Root/V_HeroInfo/CloseBtn");
-            p.Click(s + "Jibans[1]/AddBtn");
-            Assert.True(Play.Shown("UI Root/V_ChangeHero"));
 
             p.Click(s + "Equips[4]/AddBtn");
             Assert.Contains("\"not open yet\"", p.Screen);
             Assert.Null(p.Root.MVCManagerInc.get_control("C_ChangeEquip"));
             p.Click(s + "Equips[1]/AddBtn");
             Assert.True(Play.Shown("UI Root/V_ChangeEquip"));
+
+            p.Click(s + "IconGrid/V_SquadIconItem(Clone)#1/IconBtn");
+            Assert.Contains(s + "Equips[4]/Name: \"Seal\"", p.Screen);
+            Assert.False(Play.Shown(s + "Equips[0]/Icon"));
+            p.Click(s + "Equips[4]/IconBtn");
+            Assert.NotNull(p.Root.MVCManagerInc.get_model("C_TreasureInfo"));
+            p.NoErrors();
+        }
+    }
+
+    /// <summary>Fetter slots: nothing in src/ fills them, their caller is outside this code.</summary>
+    [Fact]
+    public void SquadFetterSlotsOpenHeroInfoOrChangeHero()
+    {
+        using (Play p = Enter(Login(""), HeroRows))
+        {
+            p.Open("C_Squad");
+            V_Squad v = (p.Root.MVCManagerInc.get_control("C_Squad") as C_Squad).Viewer;
+            v.Jibans[0].initIcon(false, p.Root.heroService.loadDataByBackId("2"));
+            v.Jibans[1].initIcon(false, null);
+            string s = "UI Root/V_Squad/";
+            Assert.Contains(s + "Jibans[0]/HeroName: \"Zhang Fei\"", p.Screen);
+            Assert.True(Play.Shown(s + "Jibans[1]/AddObj") && !Play.Shown(s + "Jibans[0]/AddObj"));
+            p.Click(s + "Jibans[0]/IconBtn");
+            Assert.Contains("UI Root/V_HeroInfo/Name: \"Zhang Fei\"", p.Screen);
+            p.Click("UI Root/V_HeroInfo/CloseBtn");
+            p.Click(s + "Jibans[1]/AddBtn");
+            Assert.True(Play.Shown("UI Root/V_ChangeHero"));
             p.NoErrors();
         }
     }
