@@ -289,10 +289,10 @@ public class HeroJobsTests
             p.Open("C_Squad");
             string s = "UI Root/V_Squad/";
             Assert.Contains("Liu Bei\"", p.Screen);
-            Assert.Contains(s + "Equips[0]/Name: \"Blade\"", p.Screen);
-            Assert.Contains(s + "Equips[0]/StrengthLv: \"4\"", p.Screen);
+            Assert.Contains(s + "Equips[0]/Icon/Name: \"Blade\"", p.Screen);
+            Assert.Contains(s + "Equips[0]/Icon/StrengthLv: \"4\"", p.Screen);
             Assert.Contains(s + "Equips[0]/Icon [sprite blade]", p.Screen);
-            Assert.True(Play.Shown(s + "Equips[0]/SuitEffect") && !Play.Shown(s + "Equips[4]/Icon"));
+            Assert.True(Play.Shown(s + "Equips[0]/Icon/SuitEffect") && !Play.Shown(s + "Equips[4]/Icon"));
             p.Click(s + "Equips[0]/IconBtn");
             Assert.IsType<M_SuitEquipInfo>(p.Root.MVCManagerInc.get_model("C_EquipInfo"));
 
@@ -303,8 +303,8 @@ public class HeroJobsTests
             Assert.True(Play.Shown("UI Root/V_ChangeEquip"));
 
             p.Click(s + "IconGrid/V_SquadIconItem(Clone)#1/IconBtn");
-            Assert.Contains(s + "Equips[4]/Name: \"Seal\"", p.Screen);
-            Assert.False(Play.Shown(s + "Equips[0]/Icon"));
+            Assert.Contains(s + "Equips[4]/Icon/Name: \"Seal\"", p.Screen);
+            Assert.DoesNotContain("\"Blade\"", p.Screen);
             p.Click(s + "Equips[4]/IconBtn");
             Assert.NotNull(p.Root.MVCManagerInc.get_model("C_TreasureInfo"));
             p.NoErrors();
