@@ -52,7 +52,7 @@ public class GuildTests
         Assert.True(done());
     }
 
-    /// <summary>The guild list's caller: add the control, then setTag (0 from guild main, 1 for a player without a guild).</summary>
+    /// <summary>The guild list's caller for a player without a guild (outside this code): add the control, then setTag (guild main's own is OtherGuildsBtn).</summary>
     static void Create(Play p, int tag)
     {
         p.Open("C_GuildCreate");
