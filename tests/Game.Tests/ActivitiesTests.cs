@@ -147,7 +147,7 @@ public class ActivitiesTests
             Assert.Contains(V + "CostGold: \"20 gold\"", p.Screen);
             p.Click(V + "HelpBtn");
             Assert.True(Play.Shown(V + "HelpObj"));
-            p.Click(V + "HelpCloseBtn");
+            p.Click(V + "HelpObj/HelpCloseBtn");
             Assert.False(Play.Shown(V + "HelpObj"));
             p.Click(V + "RunOneBtn");
             Assert.Equal("3", p.Sent("38-20")[1]["data"]["type"].Value);

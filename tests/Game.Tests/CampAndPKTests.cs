@@ -41,19 +41,20 @@ public class CampAndPKTests
             Assert.Contains(V + "AstrologyNum: \"Asters: 3/16\"", p.Screen);
             Assert.Contains(V + "label: \"3\"", p.Screen);
             Assert.Contains(V + "reward_name[0]: \"Silver 100\"", p.Screen);
-            Assert.Contains(V + "ScrollView/V_CommonIcon(Clone)/Name: \"Star Stone\"", p.Screen);
             Assert.True(Play.Shown(V + "tween[0]"));
 
             p.Click(V + "asterBtn[1]");
             Assert.True(Play.Shown(V + "tankuang5"));
-            Assert.Contains(V + "tankuang5label: \"Not matching, go on?\"", p.Screen);
+            Assert.Contains(V + "tankuang5/tankuang5label: \"Not matching, go on?\"", p.Screen);
             Assert.Empty(p.Sent("22-2"));
-            p.Click(V + "tankuang5certain");
+            p.Click(V + "tankuang5/tankuang5certain");
             Assert.Equal("5", p.Sent("22-2")[0]["data"]["id"].Value);
             Assert.Contains(V + "asterMap[4] [sprite xing_i]", p.Screen);
 
             p.Click(V + "IconBtn[1]");
             Assert.Contains("UI Root/V_PropItemTips/Name: \"Star Stone\"", p.Screen);
+            p.Click(V + "acceptBtn");
+            Assert.Contains(V + "body/ScrollView/V_CommonIcon(Clone)/Name: \"Star Stone\"", p.Screen);
             p.NoErrors();
         }
     }
@@ -75,13 +76,13 @@ public class CampAndPKTests
 
             p.Click(V + "rewardrefreshBtn");
             Assert.True(Play.Shown(V + "tankuang4"));
-            p.Click(V + "tankuang4certain");
+            p.Click(V + "tankuang4/tankuang4certain");
             Assert.Single(p.Sent("22-5"));
             Assert.Contains(V + "Gold: \"35\"", p.Screen);
 
             p.Click(V + "acceptBtn");
             Assert.True(Play.Shown(V + "body"));
-            p.Click(V + "accept");
+            p.Click(V + "body/accept");
             Assert.Single(p.Sent("22-4"));
             Assert.Contains(V + "Copper: \"1100\"", p.Screen);
             Assert.Contains(V + "label: \"4\"", p.Screen);
@@ -95,7 +96,7 @@ public class CampAndPKTests
         using (Play p = Start("'22-1': " + Astro("'5', '6', '7', '8', '9'", "1"), "1").Open("C_Astrology"))
         {
             p.Click("UI Root/V_Astrology/acceptBtn");
-            p.Click("UI Root/V_Astrology/accept");
+            p.Click("UI Root/V_Astrology/body/accept");
             Assert.Contains("\"Prop bag full\"", p.Screen);
             Assert.Empty(p.Sent("22-4"));
         }
@@ -131,16 +132,16 @@ public class CampAndPKTests
             Assert.Contains(V + "CurrentCost: \"40\"", p.Screen);
 
             p.Click(V + "RewardIntroBtn");
-            Assert.Contains(V + "RewardGrid/V_CampBattleRewardItem(Clone)#1/Ranking: \"Rank 11-50\"", p.Screen);
-            p.Click(V + "RewardIntroCloseBtn");
+            Assert.Contains(V + "RewardIntroView/RewardGrid/V_CampBattleRewardItem(Clone)#1/Ranking: \"Rank 11-50\"", p.Screen);
+            p.Click(V + "RewardIntroView/RewardIntroCloseBtn");
             Assert.DoesNotContain("Rank 1-10", p.Screen);
             p.Click(V + "RocketJoinerBtn");
-            Assert.Contains(V + "JoinerGrid/CampBattleWinItem(Clone)/Name: \"Cao\"", p.Screen);
-            p.Click(V + "JoinerCloseBtn");
+            Assert.Contains(V + "JoinerBattleView/JoinerGrid/CampBattleWinItem(Clone)/Name: \"Cao\"", p.Screen);
+            p.Click(V + "JoinerBattleView/JoinerCloseBtn");
             Assert.False(Play.Shown(V + "JoinerBattleView"));
             p.Click(V + "PersonalBattleStateBtn");
             Assert.Contains(V + "StateContent: \"Liu beat Cao\\n\"", p.Screen);
-            Assert.Contains(V + "PersonalBattleStateBtn_Btn [sprite ban_028]", p.Screen);
+            Assert.Contains(V + "PersonalBattleStateBtn [sprite ban_028]", p.Screen);
             p.Click(V + "ChatBtn");
             Assert.Contains("\"Chat not open\"", p.Screen);
 

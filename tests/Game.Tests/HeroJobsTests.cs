@@ -174,10 +174,10 @@ public class HeroJobsTests
             Assert.Contains(v + "FashionDressName: \"Red robe\"", p.Screen);
             Assert.Contains(v + "FashionLevel: \"+2\"", p.Screen);
             Assert.Contains(v + "Attr[0]: \"+120\"", p.Screen);
-            Assert.Contains(v + "Fashionintro: \"about red\"", p.Screen);
             Assert.DoesNotContain(v + "DressInfoView/Attr_Panel[0]", p.Screen);
             p.Click(v + "ShowDressInfoView");
             Assert.Contains(v + "DressInfoView/Attr_Panel[0]: \"+120\"", p.Screen);
+            Assert.Contains(v + "DressInfoView/Fashionintro: \"about red\"", p.Screen);
             p.Click(v + "DressInfoView/FashionInfoCloseBtn");
             Assert.False(Play.Shown(v + "DressInfoView"));
 
