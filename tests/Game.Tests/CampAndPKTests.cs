@@ -74,7 +74,8 @@ public class CampAndPKTests
             Assert.Contains(V + "Gold: \"45\"", p.Screen);
             Assert.Contains(V + "label: \"2\"", p.Screen);
 
-            p.Click(V + "rewardrefreshBtn");
+            p.Click(V + "RewardBtn");
+            p.Click(V + "RewardPanel/refreshObj/rewardrefreshBtn");
             Assert.True(Play.Shown(V + "tankuang4"));
             p.Click(V + "tankuang4/tankuang4certain");
             Assert.Single(p.Sent("22-5"));

@@ -73,7 +73,7 @@ public class GuildTests
             Has(p, "V_GuildCreate/Wrap/1/Name: \"Wei\"", "Wrap/1/LeaderName: \"Cao Cao\"");
             p.Click(G + "Wrap/1/Btn");
             Assert.Equal("apply", Data(p, "36-5", "type"));
-            Has(p, "Wrap/1/BtnLabel: \"Cancel\"");
+            Has(p, "Wrap/1/Btn/BtnLabel: \"Cancel\"");
             p.Click(G + "SearchBtn");
             Has(p, "\"Type a name\"");
             Assert.Single(p.Sent("36-1"));

@@ -125,19 +125,19 @@ public class HeroJobsTests
             p.Click(item + "LvUpBtn");
             string adv = "UI Root/V_GeneralsAdvanced/";
             Assert.False(Play.Shown("UI Root/V_Generals"));
-            Assert.Contains(adv + "Name[1]: \"Guan Yu II\"", p.Screen);
+            Assert.Contains(adv + "RightBody/Name[1]: \"Guan Yu II\"", p.Screen);
             Assert.Contains(adv + "Hp[0]: \"1000\"", p.Screen);
-            Assert.Contains(adv + "Attack[1]: \"260\"", p.Screen);
+            Assert.Contains(adv + "RightBody/Attack[1]: \"260\"", p.Screen);
             Assert.Contains(adv + "CostMoney: \"5000\"", p.Screen);
-            Assert.Contains(adv + "ItemNums[0]: \"1/2\"", p.Screen);
-            Assert.Contains(adv + "ItemIcons[1] [sprite h101]", p.Screen);
+            Assert.Contains(adv + "Items[0]/ItemNums[0]: \"1/2\"", p.Screen);
+            Assert.Contains(adv + "Items[1]/ItemIcons[1] [sprite h101]", p.Screen);
 
             p.Click(adv + "AdvancedBtn");
             Assert.Equal("1", p.Sent("18-2")[0]["data"]["user_hero_id"].Value);
             Player.Run(1f);
-            Assert.Contains(adv + "ForwardLevel[1]: \"+4\"", p.Screen);
+            Assert.Contains(adv + "RightBody/ForwardLevel[1]: \"+4\"", p.Screen);
             Assert.Contains(adv + "CostMoney: \"6000\"", p.Screen);
-            Assert.Contains(adv + "ItemNums[1]: \"0/1\"", p.Screen);
+            Assert.Contains(adv + "Items[1]/ItemNums[1]: \"0/1\"", p.Screen);
             Assert.Equal("4000", p.Root.UserInfo["copper"].Value);
             Assert.Contains(adv + "HeroAdvanceSuccess(Clone)/Name: \"Guan Yu\"", p.Screen);
             p.Click(adv + "HeroAdvanceSuccess(Clone)/CloseBtn");
