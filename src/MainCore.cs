@@ -111,7 +111,7 @@ public class MainCore
     }
 
     /// <summary>
-    /// 更新货币：purse 的每个键（copper、gold ...）写入 UserInfo
+    /// 更新货币：purse 的每个键（copper、gold ...）的值写入 UserInfo（存值，不存回包的节点：回包还有别的监听者在读）
     /// </summary>
     public void RefreshPurse(JSONNode purse)
     {
@@ -122,7 +122,7 @@ public class MainCore
         }
         foreach (KeyValuePair<string, JSONNode> item in keys)
         {
-            UserInfo[item.Key] = item.Value;
+            UserInfo[item.Key] = item.Value.Value;
         }
     }
 

@@ -50,7 +50,8 @@ public class StringUtil
     /// <summary>
     /// 奖励字符串 "type|id|count" 的显示信息 {type, icon, iconbg, stars, name, count, mInfo}；
     /// type 1 货币（图标、底框、名字与 M_Astrology 相同），3 道具 sg_item，4 武将 sg_hero，5 宠物 sg_pet（mInfo 为该行）；
-    /// 其它类型（2 堡垒次数，src/ 里没有它的图标）或查不到的为 null
+    /// 武将、宠物行没有 type：mInfo 补上 type、id（M_CommonIcon.setUIInfo 由它们取图标种类和 id）；查不到行时只有已知的 type、id、count；
+    /// 其它类型（2 堡垒次数，src/ 里没有它的图标）或未知货币为 null
     /// </summary>
     public static JSONNode getRewardInfo(MainCore root, string reward)
     {
@@ -80,10 +81,16 @@ public class StringUtil
             return info;
         }
         string table = parts[0] == "3" ? "sg_item" : parts[0] == "4" ? "sg_hero" : parts[0] == "5" ? "sg_pet" : null;
-        JSONNode row = table == null ? null : root.getData(table, parts[1]);
-        if (row == null)
+        if (table == null)
         {
             return null;
+        }
+        JSONNode row = root.getData(table, parts[1]);
+        if (row == null || parts[0] != "3")
+        {
+            row = row ?? new JSONClass();
+            row["type"] = parts[0];
+            row["id"] = parts[1];
         }
         int stars = row["stars"].AsInt;
         info["icon"] = parts[0] == "4" ? row["headpic"].Value : row["icon1"].Value;

@@ -26,22 +26,24 @@ public class ActivitiesTests
     public void SignInClaimsADayShowsTheRewardAndClosesToHome()
     {
         string replies = "'30-1': {'content': {'successionslist': [{'day': '1', 'status': 'finished', 'rewarddata': '1|0|100'}, " +
-            "{'day': '2', 'status': 'completed', 'rewarddata': '3|20001|2,4|101|1'}, {'day': '3', 'status': 'inprogress', 'rewarddata': '1|1|10'}]}}, " +
-            "'30-3': {'content': {'rewards': '3|20001|2', 'successionslist': [{'day': '1', 'status': 'finished'}, {'day': '2', 'status': 'finished'}, {'day': '3', 'status': 'inprogress'}]}}";
+            "{'day': '2', 'status': 'completed', 'rewarddata': '3|20001|2,4|101|1'}, {'day': '3', 'status': 'inprogress', 'rewarddata': '3|99999|3,1|1|10'}]}}, " +
+            "'30-3': {'content': {'rewards': '3|20001|2,4|101|1', 'successionslist': [{'day': '1', 'status': 'finished'}, {'day': '2', 'status': 'finished'}, {'day': '3', 'status': 'inprogress'}]}}";
         using (Play p = Start(replies).Open("C_SignIn"))
         {
             const string V = "UI Root/V_SignIn/Grid/";
             Assert.Contains(V + "item1/Name: \"Day 2\"", p.Screen);
             Assert.Contains(V + "item1/Grid/icon0/Name: \"Herb\"", p.Screen);
             Assert.Contains(V + "item2/ReceiveBtn [button off]", p.Screen);
+            Assert.Contains(V + "item2/Grid/icon0/Nums: \"3\"", p.Screen);
+            Assert.Contains(V + "item2/Grid/icon1/Name: \"Gold\"", p.Screen);
             Assert.False(Play.Shown(V + "item0/ReceiveBtn"));
-            p.Click(V + "item1/Grid/icon1/IconBtn");
-            Assert.Contains("UI Root/V_HeroInfo/Name: \"Guan Yu\"", p.Screen);
             p.Click(V + "item1/ReceiveBtn");
             Assert.Equal("2", p.Sent("30-3")[0]["data"]["day"].Value);
             Assert.Contains("UI Root/V_SignIn/V_RewardWindow(Clone)/Grid/icon/Name: \"Herb\"", p.Screen);
             Assert.False(Play.Shown(V + "item1/ReceiveBtn"));
             Assert.Equal(2, p.Root.BagDataInc.getGoodsByItemId(20001)[0].getCount());
+            p.Click("UI Root/V_SignIn/V_RewardWindow(Clone)/Grid/icon#1/IconBtn");
+            Assert.Contains("UI Root/V_HeroInfo/Name: \"Guan Yu\"", p.Screen);
             p.Click("UI Root/V_SignIn/V_RewardWindow(Clone)/ConfirmBtn");
             Assert.DoesNotContain("V_RewardWindow", p.Screen);
             p.Click("UI Root/V_SignIn/CloseBtn");
@@ -73,7 +75,7 @@ public class ActivitiesTests
         const string Item = "{'rewarddata': '3|20001|5', 'desc': 'Five herbs', 'cost': '100', 'discountcost': '60', 'counts': '$C', 'resourcetype': '1', 'status': true}, " +
             "{'rewarddata': '3|20002|1', 'desc': 'A scroll', 'cost': '500', 'discountcost': '300', 'counts': '0', 'resourcetype': '0', 'status': false}";
         string replies = "'38-24': [{'content': {'starttime': '1700000000', 'endtime': '1700604800', 'remaintime': '90061', 'tag': '1', 'shoplist': [" + Item.Replace("$C", "3") + "]}}, " +
-            "{'content': {'starttime': '1700000000', 'endtime': '1700604800', 'remaintime': '90000', 'tag': '2', 'rewards': '3|20001|5', 'purse': {'gold': '440'}, 'shoplist': [" + Item.Replace("$C", "2") + "]}}]";
+            "{'content': {'starttime': '1700000000', 'endtime': '1700604800', 'remaintime': '90000', 'tag': '2', 'rewards': '1|0|10000,1|5|10,3|20001|5', 'purse': {'copper': '13000', 'physical': '60'}, 'shoplist': [" + Item.Replace("$C", "2") + "]}}]";
         using (Play p = Start(replies).Open("C_LimitShop"))
         {
             const string V = "UI Root/V_LimitShop/";
@@ -87,8 +89,10 @@ public class ActivitiesTests
             p.Click(V + "grid/V_LimitShopItem(Clone)/buyBtn");
             Assert.Equal("0", p.Sent("38-24")[1]["data"]["index"].Value);
             Assert.Contains(V + "grid/V_LimitShopItem(Clone)/num: \"2\"", p.Screen);
-            Assert.Contains(V + "V_RewardWindow(Clone)/Grid/icon/Name: \"Herb\"", p.Screen);
-            Assert.Equal("440", p.Root.UserInfo["gold"].Value);
+            Assert.Contains(V + "V_RewardWindow(Clone)/Grid/icon#1/Name: \"Herb\"", p.Screen);
+            Assert.Contains(V + "V_RewardWindow(Clone)/OldTili: \"50\"", p.Screen);
+            Assert.Contains(V + "V_RewardWindow(Clone)/NewTili: \"60\"", p.Screen);
+            Assert.Equal("13000", p.Root.UserInfo["copper"].Value);
             p.NoErrors();
         }
     }
