@@ -101,7 +101,6 @@ public class M_GuildVisitsGuangong : ModelBase
             _root.GuildInfo["teammemberinfo"] = content["teammemberinfo"];
             Viewer.PersonalContribute.text = content["teammemberinfo"]["worth"];
 
-            _root.RefreshPurse(content["purse"]);
             JSONNode rewards = content["rewards"];
             RewardData rewardData = new RewardData();
             rewardData.init(_root, rewards);
@@ -114,6 +113,8 @@ public class M_GuildVisitsGuangong : ModelBase
             _root.MVCManagerInc.add_control("C_RewardWindow", contr);
             contr.Build(t.gameObject, this.transform);
             contr.Modeler.setInfo(rewardData);
+
+            _root.RefreshPurse(content["purse"]);
         }
     }
 

@@ -78,7 +78,6 @@ public class M_SignIn : ModelBase
     {
         JSONNode signInfo = (e.Data as JSONNode)["content"];
         JSONNode reward = signInfo["rewards"];
-        _root.RefreshPurse(signInfo["purse"]);
         RewardData data = new RewardData();
         data.init(_root, reward);
         Transform obj = Object.Instantiate(Viewer.SignInRewardMC) as Transform;

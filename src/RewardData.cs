@@ -3,10 +3,19 @@ using SimpleJSON;
 
 /// <summary>
 /// 回包的奖励：奖励字符串 "type|id|count,type|id|count..."（或这样的字符串组成的数组）。
-/// init 把奖励加到玩家数据上（道具进背包，武将进武将列表；货币不加：回包的 purse 就是新的货币，由调用方 RefreshPurse；宠物只显示），并按种类给出显示信息
+/// init 把奖励加到玩家数据上（货币加到 UserInfo，道具进背包，武将进武将列表；宠物只显示），并按种类给出显示信息
 /// </summary>
 public class RewardData
 {
+    /// <summary>
+    /// 货币 id 对应的 UserInfo 键：0 银币 1 金币 3 将魂 4 魂玉 5 体力 6 耐力 7 声望（键名取自 V_UserInfo 的栏目；VIP 9 不加）
+    /// </summary>
+    private static Dictionary<string, string> purseKeys = new Dictionary<string, string>
+    {
+        { "0", "copper" }, { "1", "gold" }, { "3", "herosoul" }, { "4", "jadesoul" },
+        { "5", "physical" }, { "6", "endurance" }, { "7", "prestige" }
+    };
+
     private List<JSONNode> resources = new List<JSONNode>();
     private List<JSONNode> items = new List<JSONNode>();
     private List<JSONNode> heros = new List<JSONNode>();
@@ -51,13 +60,18 @@ public class RewardData
         switch (parts[0])
         {
             case "1":
+                string key;
+                if (purseKeys.TryGetValue(parts[1], out key))
+                {
+                    root.UserInfo[key].AsInt = root.UserInfo[key].AsInt + count;
+                }
                 if (parts[1] == "5")
                 {
-                    // 体力单独显示（M_RewardWindow 的 OldTili / NewTili）：last 得到的，final 现在的（回包的 purse 已写入 UserInfo）
+                    // 体力单独显示（M_RewardWindow 的 OldTili / NewTili）：last 得到的，final 现在的
                     JSONNode special = new JSONClass();
                     special["type"] = "1";
                     special["last"].AsInt = count;
-                    special["final"] = root.UserInfo["physical"].Value;
+                    special["final"] = root.UserInfo[key].Value;
                     specials.Add(special);
                 }
                 else

@@ -75,7 +75,7 @@ public class ActivitiesTests
         const string Item = "{'rewarddata': '3|20001|5', 'desc': 'Five herbs', 'cost': '100', 'discountcost': '60', 'counts': '$C', 'resourcetype': '1', 'status': true}, " +
             "{'rewarddata': '3|20002|1', 'desc': 'A scroll', 'cost': '500', 'discountcost': '300', 'counts': '0', 'resourcetype': '0', 'status': false}";
         string replies = "'38-24': [{'content': {'starttime': '1700000000', 'endtime': '1700604800', 'remaintime': '90061', 'tag': '1', 'shoplist': [" + Item.Replace("$C", "3") + "]}}, " +
-            "{'content': {'starttime': '1700000000', 'endtime': '1700604800', 'remaintime': '90000', 'tag': '2', 'rewards': '1|0|10000,1|5|10,3|20001|5', 'purse': {'copper': '13000', 'physical': '60'}, 'shoplist': [" + Item.Replace("$C", "2") + "]}}]";
+            "{'content': {'starttime': '1700000000', 'endtime': '1700604800', 'remaintime': '90000', 'tag': '2', 'rewards': '1|0|10000,1|5|10,3|20001|5', 'purse': {'copper': '3000', 'physical': '50'}, 'shoplist': [" + Item.Replace("$C", "2") + "]}}]";
         using (Play p = Start(replies).Open("C_LimitShop"))
         {
             const string V = "UI Root/V_LimitShop/";

@@ -85,7 +85,7 @@ public class CampAndPKTests
             Assert.True(Play.Shown(V + "body"));
             p.Click(V + "body/accept");
             Assert.Single(p.Sent("22-4"));
-            Assert.Contains(V + "Copper: \"1000\"", p.Screen);
+            Assert.Contains(V + "Copper: \"1100\"", p.Screen);
             Assert.Contains(V + "label: \"4\"", p.Screen);
             p.NoErrors();
         }
