@@ -164,7 +164,7 @@ public class GuildTests
     public void GuangongWorshipsTwice()
     {
         string r = ", '36-31': {'content': {'teamtempleinfo': {'alreadytypelist': [], 'remains': '9'}}}, '36-32': [{'status': 1}, " +
-            "{'content': {'teamtempleinfo': {'alreadytypelist': ['worth'], 'remains': '8'}, 'teammemberinfo': {'worth': '90'}, 'rewards': '1|0|100'}}, " +
+            "{'content': {'teamtempleinfo': {'alreadytypelist': ['worth'], 'remains': '8'}, 'teammemberinfo': {'worth': '90'}, 'rewards': '1|0|100', 'purse': {'copper': '5000'}}}, " +
             "{'content': {'teamtempleinfo': {'alreadytypelist': ['worth', 'gold'], 'remains': '7'}, 'teammemberinfo': {'worth': '100'}, 'rewards': ''}}]";
         using (Play p = Start(r))
         {
@@ -177,6 +177,7 @@ public class GuildTests
             p.Click(g + "CanbBaiBtn");
             Assert.Equal("worth", Data(p, "36-32", "type", 1));
             Has(p, g + "PersonalContribute: \"90\"", "V_RewardWindow(Clone)/Grid/icon/Nums: \"100\"");
+            Assert.Equal("5000", p.Root.UserInfo["copper"].Value);
             p.Click(g + "V_RewardWindow(Clone)/ConfirmBtn");
             p.Click(g + "CanbBaiBtn");
             p.Click(g + "TipPanel(Clone)/ConfirmBtn");
