@@ -1,4 +1,4 @@
-using System.Reflection;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -103,15 +103,9 @@ public class ActivitiesTests
         using (Play p = Start(""))
         {
             p.Open("C_Shop");
-            GameObject go = Object.Instantiate(Resources.Load("Prefabs/V_LimitShopBuyProp")) as GameObject;
-            go.name = "V_LimitShopBuyProp";
-            go.transform.parent = SceneConfig.instance().NGUIRoot;
-            C_LimitShopBuyProp c = new C_LimitShopBuyProp();
-            p.Root.MVCManagerInc.add_control("C_BuyProp", c);
-            c.Build(go, SceneConfig.instance().NGUIRoot);
-            c.Modeler.setShopInfo(SimpleJSON.JSON.Parse("{\"id\": \"7\", \"maxratio\": \"3\", \"maxbuynums\": \"12\", \"buynums\": \"1\", \"gold\": \"10\", \"name\": \"Stamina\", \"item_id\": \"20001\"}"));
+            (p.Root.MVCManagerInc.get_model("C_Shop") as M_Shop).show_buy_prop(SimpleJSON.JSON.Parse("{\"id\": \"7\", \"maxratio\": \"3\", \"maxbuynums\": \"12\", \"buynums\": \"1\", \"gold\": \"10\", \"name\": \"Stamina\", \"item_id\": \"20001\"}"));
             Player.RunUntilIdle();
-            const string V = "UI Root/V_LimitShopBuyProp/";
+            const string V = "UI Root/V_LimitShopBuyProp(Clone)/";
             Assert.Contains(V + "PropPrice: \"20\"", p.Screen);
             Assert.Contains(V + "PropNums: \"Owned 0\"", p.Screen);
             p.Click(V + "PropDecBtn");
@@ -125,10 +119,13 @@ public class ActivitiesTests
             p.Click(V + "PropDecTenBtn");
             Assert.Contains(V + "BuyPropNums: \"1\"", p.Screen);
             p.Click(V + "PropAddBtn");
-            p.Click(V + "PropConfirmBtn");
+            StringWriter log = new StringWriter();
+            TextWriter console = System.Console.Out;
+            System.Console.SetOut(log);
+            try { p.Click(V + "PropConfirmBtn"); }
+            finally { System.Console.SetOut(console); }
             Assert.DoesNotContain("V_LimitShopBuyProp", p.Screen);
-            M_Shop shop = p.Root.MVCManagerInc.get_model("C_Shop") as M_Shop;
-            Assert.Equal(2, typeof(M_Shop).GetField("count", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shop));
+            Assert.Contains("Shop: buy offer 7 x2", log.ToString());
             p.NoErrors();
         }
     }
