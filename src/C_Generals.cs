@@ -18,4 +18,13 @@ public class C_Generals : ControlBase
         Modeler.Viewer = Viewer;
         Modeler.init();
     }
+
+    /// <summary>
+    /// 再显示时（进阶界面返回）按当前的武将重建列表
+    /// </summary>
+    public override void show()
+    {
+        base.show();
+        Modeler.init();
+    }
 }

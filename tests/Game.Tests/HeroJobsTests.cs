@@ -140,6 +140,11 @@ public class HeroJobsTests
             Assert.DoesNotContain("V_GeneralsAdvanced", p.Screen);
             Assert.True(Play.Shown("UI Root/V_Generals") && Play.Shown("UI Root/V_PeopleInfo"));
             Assert.Contains("UI Root/V_PeopleInfo/Coin: \"4000\"", p.Screen);
+            Assert.Contains(item + "ForwardLv: \"+3\"", p.Screen);
+            Assert.Contains("UI Root/V_Generals/Grid/2/Name: \"Liu Bei\"", p.Screen);
+            Assert.DoesNotContain("UI Root/V_Generals/Grid/3/", p.Screen);
+            p.Click(item + "LvUpBtn");
+            Assert.Contains(adv + "CostMoney: \"6000\"", p.Screen);
             p.NoErrors();
         }
     }
@@ -294,6 +299,7 @@ public class HeroJobsTests
             p.Click(s + "IconGrid/V_SquadIconItem(Clone)#1/IconBtn");
             Assert.Contains(s + "Equips[4]/Icon/Name: \"Seal\"", p.Screen);
             Assert.DoesNotContain("\"Blade\"", p.Screen);
+            Assert.DoesNotMatch(@"Equips\[0\]/.*IconBg", p.Screen);
             p.Click(s + "Equips[4]/IconBtn");
             Assert.NotNull(p.Root.MVCManagerInc.get_model("C_TreasureInfo"));
             p.NoErrors();
