@@ -1,14 +1,19 @@
 // The start: plays Unity's part (scene root objects, player loop) and reads a person's commands. No game logic.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using SimpleJSON;
 using UnityEngine;
 
 static class Program
 {
     static string screen = "";
+    /// <summary>Every screen line seen after a frame since the last print, in the order first seen.</summary>
+    static List<string> seen = new List<string>();
+    static HashSet<string> seenSet = new HashSet<string>();
 
     static void Main()
     {
@@ -17,6 +22,7 @@ static class Program
         config.NGUIRoot = uiRoot.transform;
         Player.Busy.Add(() => config._root.NetProxyInc.Pending > 0);
         Player.Busy.Add(() => EventCenter.instance().Count > 0);
+        Player.AfterFrame = () => { foreach (string l in Lines(Player.Dump())) if (seenSet.Add(l)) seen.Add(l); };
 
         Player.RunUntilIdle();
         screen = Player.Dump();
@@ -138,14 +144,23 @@ static class Program
         return "not found: " + rest;
     }
 
-    /// <summary>Prints the screen lines that went ("- ") and came ("+ ") since the last print.</summary>
+    static List<string> Lines(string dump) { return new List<string>(dump.Split('\n', StringSplitOptions.RemoveEmptyEntries)); }
+
+    /// <summary>Prints the screen lines that went ("- ") and came ("+ ") since the last print, then those that came
+    /// and went in between (a short tip): their "+ " lines, then their "- " lines.</summary>
     static void PrintChanges()
     {
         string now = Player.Dump();
-        List<string> before = new List<string>(screen.Split('\n', StringSplitOptions.RemoveEmptyEntries));
-        List<string> after = new List<string>(now.Split('\n', StringSplitOptions.RemoveEmptyEntries));
+        List<string> before = Lines(screen), after = Lines(now);
         foreach (string l in before) if (!after.Contains(l)) Console.WriteLine("- " + l);
         foreach (string l in after) if (!before.Contains(l)) Console.WriteLine("+ " + l);
+        // one line a thing: an object renamed "X#1" -> "X" while its sibling went is the same thing
+        List<string> went = seen.FindAll(l => !before.Contains(l) && !after.Contains(l))
+            .GroupBy(l => Regex.Replace(l, "#[0-9]+/", "/")).Select(g => g.First()).ToList();
+        foreach (string l in went) Console.WriteLine("+ " + l);
+        foreach (string l in went) Console.WriteLine("- " + l);
+        seen.Clear();
+        seenSet.Clear();
         screen = now;
     }
 }

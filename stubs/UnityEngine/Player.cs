@@ -17,6 +17,8 @@ namespace UnityEngine
         public static List<Func<bool>> Busy = new List<Func<bool>>();
         /// <summary>Exceptions thrown by game code the engine called (logged as "[error] ..."), as Unity logs and goes on.</summary>
         public static List<Exception> Errors = new List<Exception>();
+        /// <summary>Called after each frame (the start watches the screen with it).</summary>
+        public static Action AfterFrame;
 
         internal static readonly List<Transform> roots = new List<Transform>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
@@ -108,6 +110,7 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
             frame++;
             if (advance) clock = Math.Round(clock + DeltaTime, 4);
+            AfterFrame?.Invoke();
         }
 
         static void RunCoroutines(bool eof)
