@@ -1,11 +1,14 @@
 using UnityEngine;
 
-public class M_CrossServerFightOver : ModelBase
+/// <summary>
+/// 赛况公布（决赛）页：也是一个竞猜页 M_CrossServerFight（结算、押宝界面按 M_CrossServerFight 找它），另有顶栏
+/// </summary>
+public class M_CrossServerFightOver : M_CrossServerFight
 {
-    public C_CrossServerFightOver Controler;
-    public V_CrossServerFightOver Viewer;
+    public new C_CrossServerFightOver Controler;
+    public new V_CrossServerFightOver Viewer;
 
-    public void init()
+    public new void init()
     {
         Viewer.ReturnBtn.onClick.Add(new EventDelegate(this, "on_return_click", new EventData(this, null)));
         setTop();

@@ -327,4 +327,31 @@ public class CrossServerTests
             p.NoErrors();
         }
     }
+
+    [Fact]
+    public void FightResultFromTheFinalsOpensTheGuessPrizesWhoseClaimRefreshesTheFinalsTopBar()
+    {
+        string fight = "{'race': 'final16', 'round': '2', 'match_id': '5', 'reporter_id': 'r2', 'winner': '12', 'attacker': '11', 'defender': '12'}";
+        string guess = "{'match_id': '5', 'race': 'final16', 'guesscopper': '200', 'rewardcopper': '+400', 'guesswinner': '12', 'rewardtime': '0', 'guessstatus': 'win', 'raceinfo': " + Race + "}";
+        string replies = "'47-9': {'content': {}}, '47-5': {'content': {'fightlist': [" + fight + "], 'userlist': " + Users + "}}, " +
+            "'47-1': {'content': {'championuserinfo': {'userinfo': {'user_id': '11'}}, 'matchinfo': " + Match.Replace("$S", "final01") + ", 'userlist': " + Users + "}}, " +
+            "'47-7': {'content': {'guesslist': [" + guess + "]}}, '47-11': {'content': {'purse': {'copper': '1400', 'gold': '45'}, 'rewards': '1|0|400'}}";
+        using (Play p = Start(replies))
+        {
+            p.Root.MVCManagerInc.add_control_json(p.Root.MVCConfig["CrossServerFightOver"]);
+            Player.RunUntilIdle();
+            SeeRoundTwo(p, 3);
+            p.Open("C_CrossServerFightResult");
+            (p.Root.MVCManagerInc.get_model("C_CrossServerFightResult") as M_CrossServerFightResult).getFileContent(new JSONClass());
+            Player.RunUntilIdle();
+            p.Click("UI Root/V_CrossServerFightResult/SureBtn");
+            Assert.Single(p.Sent("47-7"));
+            p.Click("UI Root/V_CrossServerFightPrizes/rewardListGrid/item0/getRewardBtn");
+            Assert.Contains("UI Root/V_CrossServerFightOver/Copper: \"1000\"", p.Screen);
+            p.Click("UI Root/V_CrossServerFightPrizes/CloseBtn");
+            Assert.Contains("UI Root/V_CrossServerFightOver/Copper: \"1800\"", p.Screen);
+            Assert.Contains("UI Root/V_CrossServerFightOver/Gold: \"45\"", p.Screen);
+            p.NoErrors();
+        }
+    }
 }
