@@ -21,6 +21,9 @@ public class CrossServerTests
         "'rewarddata': {'final01': '1|0|1000,3|20001|2', 'final02': '1|0|500', 'final04': '1|0|300', 'final08': '1|0|200', 'final16': '1|0|100', 'final32': '1|0|50', 'guess': '1|0|20', 'finalall': '1|0|10'}}";
     // raceinfo of a fight between 11 (attacker) and 12: 11 won round 1, 12 won round 2, no round 3
     const string Race = "{'match_id': '5', 'attacker': '11', 'defender': '12', 'fightdata': [['11', '12', 'r1'], ['12', '11', 'r2']]}";
+    // the fight of 11 and 12 in the round of 16, and a won guess on it
+    const string Fight = "{'race': 'final16', 'round': '2', 'match_id': '5', 'reporter_id': 'r2', 'winner': '12', 'attacker': '11', 'defender': '12'}";
+    const string Guess = "{'match_id': '5', 'race': 'final16', 'guesscopper': '200', 'rewardcopper': '+400', 'guesswinner': '12', 'rewardtime': '0', 'guessstatus': 'win', 'raceinfo': " + Race + "}";
     const string P = "UI Root/V_CrossServerFightPrepare/";
 
     static Play Start(string replies)
@@ -197,8 +200,7 @@ public class CrossServerTests
     [Fact]
     public void GuessPrizesListClaimAndReplay()
     {
-        string guess = "{'match_id': '5', 'race': 'final16', 'guesscopper': '200', 'rewardcopper': '+400', 'guesswinner': '12', 'rewardtime': '0', 'guessstatus': 'win', 'raceinfo': " + Race + "}";
-        string replies = "'47-7': {'content': {'guesslist': [" + guess + ", {'match_id': '5', 'race': 'final01', 'guesswinner': '11', 'raceinfo': {'fightdata': 'null'}}]}}, " +
+        string replies = "'47-7': {'content': {'guesslist': [" + Guess + ", {'match_id': '5', 'race': 'final01', 'guesswinner': '11', 'raceinfo': {'fightdata': 'null'}}]}}, " +
             "'47-11': {'content': {'purse': {'copper': '1400'}, 'rewards': '1|0|400'}}, '47-9': {'content': {}}";
         using (Play p = OnFightPage(replies))
         {
@@ -241,8 +243,7 @@ public class CrossServerTests
     [Fact]
     public void FightReportListsTheFightsAndReplaysOne()
     {
-        string fight = "{'race': 'final16', 'round': '2', 'match_id': '5', 'reporter_id': 'r2', 'winner': '12', 'attacker': '11', 'defender': '12'}";
-        string replies = "'47-5': {'content': {'fightlist': [" + fight + "], 'userlist': " + Users + "}}, '47-9': {'content': {}}";
+        string replies = "'47-5': {'content': {'fightlist': [" + Fight + "], 'userlist': " + Users + "}}, '47-9': {'content': {}}";
         using (Play p = OnFightPage(replies))
         {
             C_CrossServerFightReoprt c = new C_CrossServerFightReoprt();
@@ -304,8 +305,7 @@ public class CrossServerTests
     [Fact]
     public void FightResultShowsTheFightAndGoesBackToTheKnockoutPageWithTheReport()
     {
-        string fight = "{'race': 'final16', 'round': '2', 'match_id': '5', 'reporter_id': 'r2', 'winner': '12', 'attacker': '11', 'defender': '12'}";
-        string replies = "'47-9': {'content': {}}, '47-5': {'content': {'fightlist': [" + fight + "], 'userlist': " + Users + "}}, " +
+        string replies = "'47-9': {'content': {}}, '47-5': {'content': {'fightlist': [" + Fight + "], 'userlist': " + Users + "}}, " +
             "'47-1': {'content': {'championuserinfo': {'userinfo': {'user_id': '11'}}, 'matchinfo': " + Match.Replace("$S", "final16") + ", 'userlist': " + Users + "}}";
         using (Play p = OnFightPage(replies))
         {
@@ -331,11 +331,9 @@ public class CrossServerTests
     [Fact]
     public void FightResultFromTheFinalsOpensTheGuessPrizesWhoseClaimRefreshesTheFinalsTopBar()
     {
-        string fight = "{'race': 'final16', 'round': '2', 'match_id': '5', 'reporter_id': 'r2', 'winner': '12', 'attacker': '11', 'defender': '12'}";
-        string guess = "{'match_id': '5', 'race': 'final16', 'guesscopper': '200', 'rewardcopper': '+400', 'guesswinner': '12', 'rewardtime': '0', 'guessstatus': 'win', 'raceinfo': " + Race + "}";
-        string replies = "'47-9': {'content': {}}, '47-5': {'content': {'fightlist': [" + fight + "], 'userlist': " + Users + "}}, " +
+        string replies = "'47-9': {'content': {}}, '47-5': {'content': {'fightlist': [" + Fight + "], 'userlist': " + Users + "}}, " +
             "'47-1': {'content': {'championuserinfo': {'userinfo': {'user_id': '11'}}, 'matchinfo': " + Match.Replace("$S", "final01") + ", 'userlist': " + Users + "}}, " +
-            "'47-7': {'content': {'guesslist': [" + guess + "]}}, '47-11': {'content': {'purse': {'copper': '1400', 'gold': '45'}, 'rewards': '1|0|400'}}";
+            "'47-7': {'content': {'guesslist': [" + Guess + "]}}, '47-11': {'content': {'purse': {'copper': '1400', 'gold': '45'}, 'rewards': '1|0|400'}}";
         using (Play p = Start(replies))
         {
             p.Root.MVCManagerInc.add_control_json(p.Root.MVCConfig["CrossServerFightOver"]);
