@@ -542,6 +542,10 @@ public class FashionData : ControlBase
 
 		private String splitFashionJson(String oldStr)
 		{
+				if(String.Empty.Equals(oldStr))
+				{
+						return null;
+				}
 				int gender = _root.UserInfo["gender"].AsInt;
 				gender=(gender==0)?1:0;
 				String temp = oldStr.Split(',')[gender];

@@ -10,7 +10,7 @@ public class ActivitiesTests
     const string Rows = "INSERT INTO sg_language VALUES (10012, 'Day $X$'), (10013, 'Login day $X$'), (10014, 'Silver'), (10015, 'Gold'), (10048, 'Owned $X$'), " +
         "(10257, 'Ended'), (10258, 'd '), (10259, 'h '), (10260, 'm '), (10261, 's'), (10519, 'Silver buys'), (10573, 'Drawing'), (10574, '$X$ won '), " +
         "(10575, '$X$. $Name$ $Num$'), (10576, 'Free in '), (10578, 'Score: '), (10579, ' gold'), (10700, ' offer');" +
-        "INSERT INTO sg_item (id, type, stars, name, intro, icon1) VALUES (20001, 3, 3, 'Herb', 'Heals', 'herb'), (20002, 3, 4, 'Scroll', 'Old', 'scroll');" +
+        "INSERT INTO sg_item (id, type, stars, name, intro, icon1) VALUES (20001, 3, 3, 'Herb', 'Heals', 'herb'), (20002, 3, 4, 'Scroll', 'Old', 'scroll'), (501, 14, 5, 'f|Red gown,m|Red robe', '', 'f|x,m|red_i');" +
         "INSERT INTO sg_hero (id, name, stars, headpic) VALUES (101, 'Guan Yu', 5, 'guanyu');" +
         "INSERT INTO sg_vip (id, intro, welfare) VALUES (2, 'VIP 2 intro', 'resource|0|5000,hero|101|1,item|20001|3'), (3, 'VIP 3 intro', 'item|20002|1');";
 
@@ -244,6 +244,8 @@ public class ActivitiesTests
             icon.transform.parent = root;
             C_CommonIconSelect select = new C_CommonIconSelect();
             select.Build(icon, root);
+            select.Modeler.setRewardInfo("3|501|1");
+            Assert.Contains("UI Root/V_CommonIconSelect(Clone)/Name: \"Red robe\"", p.Screen);
             select.Modeler.setRewardInfo("3|20002|4");
             GameObject win = Object.Instantiate(Resources.Load("Prefabs/V_RewardWindow")) as GameObject;
             win.transform.parent = root;
