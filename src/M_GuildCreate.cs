@@ -220,9 +220,9 @@ public class M_GuildCreate : ModelBase {
 		for (int i=0; i<count; i++)
 		{
 			Transform item = (Transform)Object.Instantiate(Viewer.GuildCreateItem) as Transform;
-			item.name = (i+1).ToString();
+			item.name = (controlList.Count+1).ToString();
 			item.parent = wrapTrans;
-			item.localPosition = new Vector3(0,-1*i,0);
+			item.localPosition = new Vector3(0,-1*controlList.Count,0);
 			item.localScale = Vector3.one;
 			C_GuildCreateItem itemCtrl = new C_GuildCreateItem();
 			itemCtrl.Build(item.gameObject,this.transform);
@@ -231,9 +231,9 @@ public class M_GuildCreate : ModelBase {
 		}
 
 		Viewer.MoreBtn.transform.parent = Viewer.Wrap.transform;
-		Viewer.MoreBtn.transform.localPosition = new Vector3(0,-1*count,0);
+		Viewer.MoreBtn.transform.localPosition = new Vector3(0,-1*controlList.Count,0);
 		Viewer.Wrap.minIndex = 1;
-		Viewer.Wrap.maxIndex = count+1;
+		Viewer.Wrap.maxIndex = controlList.Count+1;
 		Viewer.Wrap.SortBasedOnScrollMovement();
 		if (nowPage > 1)
 		{

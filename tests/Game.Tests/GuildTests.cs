@@ -63,8 +63,8 @@ public class GuildTests
     [Fact]
     public void GuildListAppliesAndCreates()
     {
-        string list = ", '36-1': {'content': {'teamlist': [{'status': 'guest', 'id': '11', 'name': 'Wei', 'members': '20', " +
-            "'maxmembers': '30', 'userinfo': {'nickname': 'Cao Cao', 'level': '50'}}]}}, '36-5': {'content': {}}, " +
+        string list = ", '36-1': [{'content': {'teamlist': [{'status': 'guest', 'id': '11', 'name': 'Wei', 'members': '20', " +
+            "'maxmembers': '30', 'userinfo': {'nickname': 'Cao Cao', 'level': '50'}}]}}, {'content': {'teamlist': [{'id': '12', 'name': 'Wu'}]}}], '36-5': {'content': {}}, " +
             "'36-3': {'content': {'purse': {'gold': '0'}, 'teaminfo': {'id': '21'}}}";
         using (Play p = Start(list, false))
         {
@@ -74,9 +74,12 @@ public class GuildTests
             p.Click(G + "Wrap/1/Btn");
             Assert.Equal("apply", Data(p, "36-5", "type"));
             Has(p, "Wrap/1/Btn/BtnLabel: \"Cancel\"");
+            p.Click(G + "Wrap/MoreBtn");
+            Assert.Equal("2", Data(p, "36-1", "page", 1));
+            Has(p, "V_GuildCreate/Wrap/1/Name: \"Wei\"", "V_GuildCreate/Wrap/2/Name: \"Wu\"");
             p.Click(G + "SearchBtn");
             Has(p, "\"Type a name\"");
-            Assert.Single(p.Sent("36-1"));
+            Assert.Equal(2, p.Sent("36-1").Count);
             p.Click(G + "CreateBtn");
             p.Type(G + "CreateObj/GuildInputName", "Shu");
             p.Click(G + "CreateObj/GoldCreateBtn");
