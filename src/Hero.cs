@@ -38,6 +38,7 @@ public class Hero
         Hero hero = new Hero();
         hero.setBackData(BackData);
         hero.setData(data);
+        hero.forwardlevel = forwardlevel;
         hero.dressdata = dressdata;
         hero.quanjiangpic2 = quanjiangpic2;
         return hero;

@@ -123,9 +123,8 @@ public class M_GeneralsAdvanced : ModelBase
 		Viewer.Def[1].text = HeroUtil.caculate_def(heroTemp,pList,false).ToString();
 		Viewer.MDef[1].text = HeroUtil.caculateMagicDef(heroTemp,pList,false).ToString();
 		
-		heroInfo.setForwardlevel(heroInfo.getForwardlevel()-1);
 		string[][] forwardData = StringUtil.str2Array(heroInfo.getForwardstep());
-		string forwardId = forwardData[heroInfo.getForwardlevel()][1];//升级id  n级对应的n-1级材料
+		string forwardId = forwardData[heroInfo.getForwardlevel()-1][1];//升级id  n级对应的n-1级材料
 		JSONNode msaterData = _root.heroService.getHeroForwardData(forwardId);
 		if (null != msaterData) {
 			int i = 0;
