@@ -111,10 +111,10 @@ public class M_FashionDress : ModelBase
 				_root.BagDataInc.analyseArrayDatas(dataList["itemlist"].AsArray, false);
 
 
+				initView();
+
 				//设置当前role图为换上的时装图
 				_root.heroService.RoleHeroInfo.setQuanjiangpic2(m_FashionData.getWholeBodyPic());
-
-				initView();
 
 		}
 
