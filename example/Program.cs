@@ -43,7 +43,7 @@ static class Program
                 case "click": Console.WriteLine(Player.Click(rest)); break;
                 case "type": Console.WriteLine(TypeCommand(rest)); break;
                 case "drag": Console.WriteLine(DragCommand(rest)); break;
-                case "run": Player.Run(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "run": Guarded(line, () => Player.Run(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture))); break;
                 case "open": Guarded(line, () => config._root.MVCManagerInc.add_control(rest, null)); break;
                 case "call": Guarded(line, () => Console.WriteLine(CallCommand(config._root.MVCManagerInc, rest))); break;
                 default: Console.WriteLine("commands: click PATH | type PATH TEXT | drag PATH PATH | screen | run SECONDS | open C_X | call C_X method ARGS | quit"); continue;
