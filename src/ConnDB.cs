@@ -21,12 +21,22 @@ public class ConnDB
             {
                 string file = Path.GetFullPath(_root.Settings["db"].Value);
                 bool isNew = !File.Exists(file);
-                db = new SQLiteDB();
-                db.Open(file);
+                SQLiteDB opened = new SQLiteDB();
+                opened.Open(file);
                 if (isNew)
                 {
-                    db.Execute(MainCore.ReadResource("schema.sql"));
+                    try
+                    {
+                        opened.Execute(MainCore.ReadResource("schema.sql"));
+                    }
+                    catch
+                    {
+                        opened.Close();
+                        File.Delete(file);
+                        throw;
+                    }
                 }
+                db = opened;
             }
             return db;
         }

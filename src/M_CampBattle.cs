@@ -167,8 +167,8 @@ public class M_CampBattle : ModelBase
 		m_FightInfo["private"] = content["fightlog"]["private"];
 		setViewInfo_FightInfo(m_FightInfo, currentFightInfo);
 		
+		_root.Config["isActived_LookFight"].AsBool = isActived_LookFight;
 		if(reporter > 0 && fightdata > 0 && strengthdata > 0 && isActived_LookFight){
-			_root.Config["isActived_LookFight"].AsBool = isActived_LookFight;
 			send_to_BattleProxy(e);
 		}
 	}

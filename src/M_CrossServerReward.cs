@@ -76,7 +76,7 @@ public class M_CrossServerReward : ModelBase {
                 break;
             case 7: 
             case 8: _str = rewardInfo["finalall"];
-                titles[7] = _root.getLanguageByCode(10907);
+                titles[_index] = _root.getLanguageByCode(10907);
                 break;
         }
         return _str;

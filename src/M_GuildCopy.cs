@@ -68,6 +68,7 @@ public class M_GuildCopy : ModelBase
 	}
 	
 	private void on_addtimes_click(EventData e){
+		if(null == otherData || copyLimitStr == string.Empty) return;
 		Transform tips = Instantiate(Viewer.TipsPanel) as Transform;
 		tips.parent = SceneConfig.instance().NGUIRoot;
 		tips.localScale = new Vector3(1f,1,1);

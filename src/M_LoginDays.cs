@@ -127,13 +127,13 @@ public class M_LoginDays : ModelBase
     private void initList(JSONArray listData)
     {
         int size = listData.Count;
-        int firstCompleted = 0;
+        int firstCompleted = -1;
 
         //签到按天数赋值
         for (int i = 0; i < size; i++)
         {
             JSONNode info = listData[i];
-            if (firstCompleted == 0 && info["status"].Value == "completed")
+            if (firstCompleted == -1 && info["status"].Value == "completed")
             {
                 firstCompleted = i;
             }
