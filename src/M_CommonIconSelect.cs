@@ -263,14 +263,11 @@ public class M_CommonIconSelect : ModelBase
 
     private string splitFashionJson(string oldStr, int gender)
     {
-        if (oldStr != null && !string.Empty.Equals(oldStr))
-        {
-            gender = gender == 0 ? 1 : 0;
-            string arr1 = oldStr.Split(","[0])[gender];
-            string arr2 = arr1.Split("|"[0])[1];
-            return arr2;
-        }
-        return null;
+        if (string.IsNullOrEmpty(oldStr)) return null;
+        gender = gender == 0 ? 1 : 0;
+        string arr1 = oldStr.Split(","[0])[gender];
+        string arr2 = arr1.Split("|"[0])[1];
+        return arr2;
     }
 
     #endregion
