@@ -87,7 +87,7 @@ public class M_GuildFightReport : ModelBase {
 
 	//获取对方战队当前是第几个兵团
 	private int getArmyOrder(string _id, string _ids) {
-		List<string> _idsList = JalviLix.string_split(_ids, ",");
+		List<string> _idsList = StringUtil.string_split(_ids, ",");
 		for(int i=0; i<_idsList.Count; i++){
 			if(_idsList[i].Equals(_id))
 				return i;
@@ -97,7 +97,7 @@ public class M_GuildFightReport : ModelBase {
 
 	//获取兵团头像
 	private string getArmyIcon(int _n, string _icons) {
-		List<string> icons = JalviLix.string_split(_icons, ",");
+		List<string> icons = StringUtil.string_split(_icons, ",");
 		return icons[_n];
 	}
 	

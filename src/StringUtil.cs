@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using SimpleJSON;
 
 /// <summary>
@@ -134,5 +136,13 @@ public class StringUtil
     public static string getVipSmallSpriteNameByVipLevel(int level)
     {
         return "vip_" + level;
+    }
+
+    /// <summary>
+    /// 按分隔符拆成列表（保留空项）
+    /// </summary>
+    public static List<string> string_split(string str, string separator)
+    {
+        return new List<string>(str.Split(new string[] { separator }, StringSplitOptions.None));
     }
 }
