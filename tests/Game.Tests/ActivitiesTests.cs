@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Daily and limited-time activities, VIP, and the shared icon, tips and reward window (issue 7).</summary>
+/// <summary>Daily and limited-time activities, VIP, and the shared icon, tips and reward window.</summary>
 public class ActivitiesTests
 {
     const string Login = "'arealist': {'content': {'arealist': [{'id': '1', 'name': 'S1', 'status': 'new'}]}}, " +

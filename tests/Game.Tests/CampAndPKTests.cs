@@ -2,7 +2,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Astrology, camp battle and its fight result, PK championship prepare, reports and rewards (issue 8).</summary>
+/// <summary>Astrology, camp battle and its fight result, PK championship prepare, reports and rewards.</summary>
 public class CampAndPKTests
 {
     const string Login = "'arealist': {'content': {'arealist': [{'id': '1', 'name': 'S1', 'status': 'new'}]}}, " +

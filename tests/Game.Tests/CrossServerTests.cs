@@ -2,7 +2,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Cross-server fight: prepare, reward preview, personal rewards, guess prizes, report, round detail, result (issue 9).</summary>
+/// <summary>Cross-server fight: prepare, reward preview, personal rewards, guess prizes, report, round detail, result.</summary>
 public class CrossServerTests
 {
     const string Login = "'arealist': {'content': {'arealist': [{'id': '1', 'name': 'S1', 'status': 'new'}]}}, " +
@@ -283,7 +283,7 @@ public class CrossServerTests
         p.Click("UI Root/V_CrossServerRoundDetail/seeFight[1]");
     }
 
-    /// <summary>Also issue 6: a 'see fight' click reaches the server through send("C_BattleProxy", "get_data", ...).</summary>
+    /// <summary>A 'see fight' click reaches the server through send("C_BattleProxy", "get_data", ...).</summary>
     [Fact]
     public void RoundDetailSeeFightSendsTheReplayRequestThroughTheBattleProxy()
     {

@@ -2,7 +2,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules of MVCManager and EventCenter that every screen rests on (issue 3).</summary>
+/// <summary>The rules of MVCManager and EventCenter that every screen rests on.</summary>
 public class FrameworkTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Guild screens from the start (issue 10): create/list, text input, Guangong, dynamics, copy, copy point, win/lose, fight report.</summary>
+/// <summary>Guild screens from the start: create/list, text input, Guangong, dynamics, copy, copy point, win/lose, fight report.</summary>
 public class GuildTests
 {
     const string Login = "'arealist': {'content': {'arealist': [{'id': '1', 'name': 'S1', 'status': 'new'}]}}, 'login': {'content': {" +

@@ -2,7 +2,7 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Line-up, generals list and advance, fashion dress and house, destiny, squad (issues 11, 15); hero 4 (position 0) is the main hero.</summary>
+/// <summary>Line-up, generals list and advance, fashion dress and house, destiny, squad; hero 4 (position 0) is the main hero.</summary>
 public class HeroJobsTests
 {
     const string Area = "'arealist': {'content': {'arealist': [{'id': '7', 'name': 'S7', 'status': 'new'}]}}";

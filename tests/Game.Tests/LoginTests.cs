@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The start: login areas, create role, invite code (issue 3).</summary>
+/// <summary>The start: login areas, create role, invite code.</summary>
 public class LoginTests
 {
     const string Areas = "'arealist': {'content': {'arealist': [{'id': '7', 'name': 'S7', 'status': 'new', 'userlist': [{'id': '1'}]}, {'id': '8', 'name': 'Hidden', 'status': 'hidden'}, {'id': '9', 'name': 'S9', 'status': 'close'}]}}";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Every screen opens from `open C_X` with its view built from its prefab (issues 5 and 6).</summary>
+/// <summary>Every screen opens from `open C_X` with its view built from its prefab.</summary>
 public class ScreensTests
 {
     [Fact]
