@@ -321,17 +321,17 @@ public class M_Astrology : ModelBase
 		}
 		public void on_accept_click(EventData e)
 		{
-		int flag = 0;
-		flag = _root.BagDataInc.checkBagFull();
-		if (flag == 1) {
+		int fullBag = 0;
+		fullBag = _root.BagDataInc.checkBagFull();
+		if (fullBag == 1) {
 			SceneConfig.instance().show_systemTips(_root.getLanguageByCode(10019));
-		} else if (flag == 2) {
+		} else if (fullBag == 2) {
 			SceneConfig.instance().show_systemTips(_root.getLanguageByCode(10020));
-		} else if (flag == 3) {
+		} else if (fullBag == 3) {
 			SceneConfig.instance().show_systemTips(_root.getLanguageByCode(10021));
-		} else if (flag == 4) {
+		} else if (fullBag == 4) {
 			SceneConfig.instance().show_systemTips(_root.getLanguageByCode(10022));
-		} else if(flag == 0){
+		} else if(fullBag == 0){
 			SimpleJSON.JSONNode param = new SimpleJSON.JSONClass ();
 			param ["code"] = "22-4";
 			param ["data"]=string.Empty;
@@ -469,12 +469,12 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 			query.Release ();
 		temp=mStar[1];
 		if(temp.AsInt==0){
-				((UIWidget)Viewer.starMap [i]).color =  new Color(0f,0f,1f);
+				Viewer.starMap [i].color =  new Color(0f,0f,1f);
 				
 				isshine[i]=false;
 			}
 			else{
-				((UIWidget)Viewer.starMap [i]).color =  new Color(1f,1f,1f);
+				Viewer.starMap [i].color =  new Color(1f,1f,1f);
 				
 				isshine[i]=true;}
 			
@@ -555,75 +555,75 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 			string str;
 
 						for (int i=0;i<10;i++)
-				((UIWidget)Viewer.shineKuang [i]).gameObject.SetActive (false);
+				Viewer.shineKuang [i].gameObject.SetActive (false);
 
 			if (15 <= curstars && 30 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
 			} else if (30 <= curstars && 40 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
 			} else if (40 <= curstars && 50 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
 				
 			} else if (50 <= curstars && 70 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [3]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
+				Viewer.shineKuang [3].gameObject.SetActive (true);
 			} else if (70 <= curstars && 80 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [3]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [4]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
+				Viewer.shineKuang [3].gameObject.SetActive (true);
+				Viewer.shineKuang [4].gameObject.SetActive (true);
 			} else if (80 <= curstars && 90 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [3]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [4]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [5]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
+				Viewer.shineKuang [3].gameObject.SetActive (true);
+				Viewer.shineKuang [4].gameObject.SetActive (true);
+				Viewer.shineKuang [5].gameObject.SetActive (true);
 			} else if (90 <= curstars && 100 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [3]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [4]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [5]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [6]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
+				Viewer.shineKuang [3].gameObject.SetActive (true);
+				Viewer.shineKuang [4].gameObject.SetActive (true);
+				Viewer.shineKuang [5].gameObject.SetActive (true);
+				Viewer.shineKuang [6].gameObject.SetActive (true);
 			}
 			else if (100 <= curstars && 115 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [3]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [4]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [5]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [6]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [7]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
+				Viewer.shineKuang [3].gameObject.SetActive (true);
+				Viewer.shineKuang [4].gameObject.SetActive (true);
+				Viewer.shineKuang [5].gameObject.SetActive (true);
+				Viewer.shineKuang [6].gameObject.SetActive (true);
+				Viewer.shineKuang [7].gameObject.SetActive (true);
 			} else if (115 <= curstars && 130 > curstars) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [3]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [4]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [5]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [6]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [7]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [8]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
+				Viewer.shineKuang [3].gameObject.SetActive (true);
+				Viewer.shineKuang [4].gameObject.SetActive (true);
+				Viewer.shineKuang [5].gameObject.SetActive (true);
+				Viewer.shineKuang [6].gameObject.SetActive (true);
+				Viewer.shineKuang [7].gameObject.SetActive (true);
+				Viewer.shineKuang [8].gameObject.SetActive (true);
 			} else if (curstars >= 130) {
-				((UIWidget)Viewer.shineKuang [0]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [1]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [2]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [3]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [4]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [5]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [6]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [7]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [8]).gameObject.SetActive (true);
-				((UIWidget)Viewer.shineKuang [9]).gameObject.SetActive (true);
+				Viewer.shineKuang [0].gameObject.SetActive (true);
+				Viewer.shineKuang [1].gameObject.SetActive (true);
+				Viewer.shineKuang [2].gameObject.SetActive (true);
+				Viewer.shineKuang [3].gameObject.SetActive (true);
+				Viewer.shineKuang [4].gameObject.SetActive (true);
+				Viewer.shineKuang [5].gameObject.SetActive (true);
+				Viewer.shineKuang [6].gameObject.SetActive (true);
+				Viewer.shineKuang [7].gameObject.SetActive (true);
+				Viewer.shineKuang [8].gameObject.SetActive (true);
+				Viewer.shineKuang [9].gameObject.SetActive (true);
 			}
 			for (int i = 0; i < length; ++i) {
 				
@@ -632,8 +632,8 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 				
 				string[] templist = temp.Split (new char[]{'|'});
 				id[k]=templist[1];
-				string query;
-				SQLiteQuery queryy =null;
+				string sql;
+				SQLiteQuery query =null;
 				
 				switch (templist [0]) {
 				case "1":
@@ -693,27 +693,27 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 						}
 						stars1 = iconInfo ["stars"].AsInt;
 						str = HeroUtil.getEquipIconBgSprite (stars1);
-						int  temp3 = iconInfo ["category"].AsInt;
-						setUIInfo (icontype, iconInfo ["icon1"], str, stars1, iconInfo ["name"], templist [2], iconInfo, temp3);
+						int  category = iconInfo ["category"].AsInt;
+						setUIInfo (icontype, iconInfo ["icon1"], str, stars1, iconInfo ["name"], templist [2], iconInfo, category);
 					}
 					break;
 				case "4":
-					query = "SELECT * FROM sg_hero WHERE  id = " + sqlIdList (templist [1]);
-					queryy = new SQLiteQuery (_root.ConnDBInc.DB, query);
-					if (queryy.Step ()) {
-						iconInfo = queryy.GetOneData ();
-						stars1 = (int)iconInfo ["stars"].AsInt;
+					sql = "SELECT * FROM sg_hero WHERE  id = " + sqlIdList (templist [1]);
+					query = new SQLiteQuery (_root.ConnDBInc.DB, sql);
+					if (query.Step ()) {
+						iconInfo = query.GetOneData ();
+						stars1 = iconInfo ["stars"].AsInt;
 						str = HeroUtil.getEquipIconBgSprite (stars1);
 						setUIInfo (4, iconInfo ["headpic"], str, stars1, iconInfo ["name"], templist [2], iconInfo, 0);
 						
 					}
 					break;
 				case "5":
-					query = "SELECT * FROM sg_pet WHERE  id = " + sqlIdList (templist [1]);
-					queryy = new SQLiteQuery (_root.ConnDBInc.DB, query);
-					if (queryy.Step ()) {
-						iconInfo = queryy.GetOneData ();
-						stars1 = (int)iconInfo ["stars"].AsInt;
+					sql = "SELECT * FROM sg_pet WHERE  id = " + sqlIdList (templist [1]);
+					query = new SQLiteQuery (_root.ConnDBInc.DB, sql);
+					if (query.Step ()) {
+						iconInfo = query.GetOneData ();
+						stars1 = iconInfo ["stars"].AsInt;
 						str = HeroUtil.getEquipIconBgSprite (stars1);
 						setUIInfo (5, iconInfo ["icon1"], str, stars1, iconInfo ["name"], templist [2], iconInfo, 0);
 					}
@@ -735,8 +735,8 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 					break;
 					
 				}
-				if(queryy!=null)
-					queryy.Release ();
+				if(query!=null)
+					query.Release ();
 			}
 			reward_num=Reward;
 		}
@@ -773,8 +773,8 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 	{
 		for(int i=0;i<rewardList.Count;++i)
 		{
-			C_CommonIcon frag = rewardList[i];
-			frag.Destroy();
+			C_CommonIcon icon = rewardList[i];
+			icon.Destroy();
 		}
 		rewardList.Clear();
 	}
@@ -782,7 +782,7 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 		private void setUIInfo(int type, string icon, string iconbg, int stars, string name, string count, SimpleJSON.JSONNode mInfo = null, int category=0)
 		{
 	
-			((UIWidget)Viewer.reward_stars[k]).gameObject.SetActive (false);
+			Viewer.reward_stars[k].gameObject.SetActive (false);
 		
 			iconType[k] = type;
 			icontype = type;
@@ -818,13 +818,13 @@ public void SetstarMap(SimpleJSON.JSONArray stardata){
 			if(icontype==1)
 			{
 				
-				((UIWidget)Viewer.reward_stars[k]).gameObject.SetActive (false);
+				Viewer.reward_stars[k].gameObject.SetActive (false);
 				Viewer.reward_name[k].text = _root.getTextColorByStars(stars) + name+count;
 				
 			}
 			else
 			{
-				((UIWidget)Viewer.reward_stars[k]).gameObject.SetActive (true);
+				Viewer.reward_stars[k].gameObject.SetActive (true);
 				Viewer.reward_name[k].text = _root.getTextColorByStars(stars) + name;
 				Viewer.reward_stars[k].text = count+string.Empty;
 			}
