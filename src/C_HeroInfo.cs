@@ -22,7 +22,7 @@ public class C_HeroInfo : ControlBase
         //视图
         this.BuildView("V_HeroInfo");
         Viewer = (V_HeroInfo)this.ViewerGameObj.GetComponent(typeof(V_HeroInfo));
-        Modeler.Viewer = (V_HeroInfo)Viewer;
+        Modeler.Viewer = Viewer;
         Modeler.init();
     }
 

@@ -31,7 +31,7 @@ public class C_Squad : ControlBase
         //视图
         this.BuildView("V_Squad");
         Viewer = (V_Squad)this.ViewerGameObj.GetComponent(typeof(V_Squad));
-        Modeler.Viewer = (V_Squad)Viewer;
+        Modeler.Viewer = Viewer;
         Modeler.init();
     }
 
@@ -49,7 +49,7 @@ public class C_Squad : ControlBase
         //视图
         this.BuildView("V_ViewOtherSquad");
         Viewer = (V_Squad)this.ViewerGameObj.GetComponent(typeof(V_Squad));
-        ViewOtherModeler.Viewer = (V_Squad)Viewer;
+        ViewOtherModeler.Viewer = Viewer;
         ViewOtherModeler.init();
     }
     /// <summary>

@@ -31,7 +31,7 @@ public class M_CrossServerFightPrizes : ModelBase
 	{
 		if (parentM != null)
 		{
-			((M_CrossServerFightOver)(object)parentM).setTop();
+			((M_CrossServerFightOver)parentM).setTop();
 		}
 		_root.MVCManagerInc.del_control("C_CrossServerFightPrizes");
 	}

@@ -54,14 +54,14 @@ public class M_CrossServerFightResult : ModelBase {
             {
                 Viewer.RightGold[0].spriteName = "leitai_0008_";
                 Viewer.RightGold[1].spriteName = "leitai_0008_";
-                ((UISprite)Viewer.RightGold[0]).color = new Color(50f / 255f, 50f / 255f, 50f / 255f);
+                Viewer.RightGold[0].color = new Color(50f / 255f, 50f / 255f, 50f / 255f);
                 Viewer.rightPic.spriteName = "pk_0003_p7";//战败
                 Viewer.rightText.spriteName = "lost";//战败            
             }else
             {
                 Viewer.LeftGold[0].spriteName = "leitai_0008_";
                 Viewer.LeftGold[1].spriteName = "leitai_0008_";
-                ((UISprite)Viewer.LeftGold[0]).color = new Color(50f / 255f, 50f / 255f, 50f / 255f);
+                Viewer.LeftGold[0].color = new Color(50f / 255f, 50f / 255f, 50f / 255f);
                 Viewer.leftPic.spriteName = "pk_0003_p7";//战败
                 Viewer.leftText.spriteName = "lost";//战败
             }

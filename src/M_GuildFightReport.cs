@@ -31,7 +31,7 @@ public class M_GuildFightReport : ModelBase {
 		JSONArray roundArray = Info["minireporter"]["allround"][0] as JSONArray;
 		RoundNum = roundArray.Count;
 		for(int i=0;i<RoundNum;i++){
-			Transform item = (Transform)Object.Instantiate(Viewer.ReportItem) as Transform;
+			Transform item = (Transform)Object.Instantiate(Viewer.ReportItem);
 			item.parent = Viewer.Node;
 			item.localPosition = Vector3.zero;
 			item.localScale = Vector3.one;
