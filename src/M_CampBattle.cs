@@ -316,19 +316,19 @@ public class M_CampBattle : ModelBase
 	public void setView_RedBlueItem(int spriteScore, int rocketScore)
 	{
 		int totalScore = spriteScore + rocketScore;
-		float sprintPercent = 0;
+		float spritePercent = 0;
 		float rocketPercent = 0;
 		
 		if(totalScore != 0)
 		{
-			sprintPercent = (float)spriteScore / (float)totalScore;
+			spritePercent = (float)spriteScore / (float)totalScore;
 			rocketPercent = (float)rocketScore / (float)totalScore;
 			
-			float sprintWidth = JiFenPicWidth * sprintPercent;
-			Viewer.RedPic.width = (int)Math.Round(sprintWidth);
+			float spriteWidth = JiFenPicWidth * spritePercent;
+			Viewer.RedPic.width = (int)Math.Round(spriteWidth);
 			Viewer.BluePic.width = (int)Math.Round(JiFenPicWidth * rocketPercent);
 			
-			Viewer.FireView.transform.localPosition = new Vector3(sprintWidth - (JiFenPicWidth *  0.5f), 0, 0);
+			Viewer.FireView.transform.localPosition = new Vector3(spriteWidth - (JiFenPicWidth *  0.5f), 0, 0);
 		}
 	}
 		
@@ -531,10 +531,10 @@ public class M_CampBattle : ModelBase
 		}
 	}
 	
-	private void setSelectedBtn(UIButton pressedBtn, UIButton unPreddedBtn)
+	private void setSelectedBtn(UIButton pressedBtn, UIButton unPressedBtn)
 	{
 		pressedBtn.normalSprite = "ban_028";
-		unPreddedBtn.normalSprite = "ban_027";
+		unPressedBtn.normalSprite = "ban_027";
 	}
 	
 	private void setRewardItem(JSONArray jsonArray)

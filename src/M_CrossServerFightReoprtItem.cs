@@ -54,10 +54,10 @@ public class M_CrossServerFightReoprtItem : ModelBase {
     {
         final01user = _matchinfo["final01user"][0].Value;
 
-        string race = ((SimpleJSON.JSONNode)_reportInfo)["race"].Value;
+        string race = _reportInfo["race"].Value;
         round = _reportInfo["round"].Value;
-        match_id = (string)_reportInfo["match_id"];
-        reporter_id = (string)_reportInfo["reporter_id"];
+        match_id = _reportInfo["match_id"];
+        reporter_id = _reportInfo["reporter_id"];
         if (_reportInfo["winner"].AsInt == _reportInfo["attacker"].AsInt)
         {
             fightresult = "win";
@@ -128,16 +128,16 @@ public class M_CrossServerFightReoprtItem : ModelBase {
     //跳转页面
     public void SetClickTypePage(SimpleJSON.JSONNode _info)
     {
-        this.clickType = (int)_info["typevalue"].AsInt;
-        this.currentTeamIndex = (int)_info["curClassIndex"].AsInt;
-        this.jumpPrepareOrOverMark = (int)_info["jumpType"].AsInt;
+        this.clickType = _info["typevalue"].AsInt;
+        this.currentTeamIndex = _info["curClassIndex"].AsInt;
+        this.jumpPrepareOrOverMark = _info["jumpType"].AsInt;
     }
     
     public string LoadHeadPicByHeroID(int hero_id)
     {
         string picid = string.Empty;
-        string sql2 = "SELECT * FROM sg_hero WHERE id = " + hero_id;
-        SQLiteQuery q = new SQLiteQuery(_root.ConnDBInc.DB, sql2);
+        string sql = "SELECT * FROM sg_hero WHERE id = " + hero_id;
+        SQLiteQuery q = new SQLiteQuery(_root.ConnDBInc.DB, sql);
         while (q.Step())
         {
             

@@ -24,9 +24,8 @@ public class M_CrossServerRewardItem : ModelBase {
         Viewer.RewardType.text = _title+_root.getLanguageByCode(10409);
 
         string[] itemData = _rewarddata.Split(",".ToCharArray()[0]);       //获取奖励
-        int i2 = itemData.Length;
 
-        for (int i = 0; i <i2; i++)
+        for (int i = 0; i <itemData.Length; i++)
         {
             string _str = itemData[i];
             Transform temp;

@@ -49,8 +49,8 @@ public class M_GeneralsItem : ModelBase
 		}
 		Viewer.Quanlity.text = "" + heroInfo.getQuality();
 
-		int isOnStage = heroInfo.getPosition();
-		if (0 == isOnStage) {
+		int position = heroInfo.getPosition();
+		if (0 == position) {
 			Viewer.StrengthBtnObj.SetActive(false);
 			Viewer.FashionClothBtnObj.SetActive(true);
 		} else {
@@ -58,7 +58,7 @@ public class M_GeneralsItem : ModelBase
 			Viewer.FashionClothBtnObj.SetActive(false);
 		}
 
-		if(isOnStage < 0)
+		if(position < 0)
 		{
 			Viewer.OnStageLabelObj.SetActive(false);
 		}

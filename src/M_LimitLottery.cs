@@ -17,7 +17,7 @@ public class M_LimitLottery : ModelBase
     private bool freeStatus;
     public int resultNum;
     public int runState;
-    private int mod;
+    private int randomColumn;
     private int[] itemPosX = new int[] { -219, -113, -8 };
     private int[] itemPosY = new int[] { 157, 47, -57 };
     private int count = 1;
@@ -222,8 +222,7 @@ public class M_LimitLottery : ModelBase
     private string getRewardName(string _reward)
     {
         SimpleJSON.JSONNode rewardInfo = StringUtil.getRewardInfo(_root, _reward);
-        string rewardName = _root.getTextColorByStars(rewardInfo["stars"].AsInt) + rewardInfo["name"].Value;
-        return rewardName;
+        return _root.getTextColorByStars(rewardInfo["stars"].AsInt) + rewardInfo["name"].Value;
     }
 
     private void Update()
@@ -233,7 +232,7 @@ public class M_LimitLottery : ModelBase
             count++;
             if (count % rate == 0)
             {
-                mod = Random.Range(0, 3);
+                randomColumn = Random.Range(0, 3);
                 maxRate++;
                 if (maxRate > 20)
                 {
@@ -248,7 +247,7 @@ public class M_LimitLottery : ModelBase
                 }
                 else
                 {
-                    Viewer.SelectObj.localPosition = new Vector3(itemPosX[mod], itemPosY[Random.Range(0, 3) % 3] - 7, 0f);
+                    Viewer.SelectObj.localPosition = new Vector3(itemPosX[randomColumn], itemPosY[Random.Range(0, 3) % 3] - 7, 0f);
                 }
             }
         }
