@@ -19,7 +19,7 @@ public class C_ChangeEquip : ControlBase
 
         this.BuildView("V_ChangeEquip");
         Viewer = (V_ChangeEquip)this.ViewerGameObj.GetComponent(typeof(V_ChangeEquip));
-        Modeler.Viewer = (V_ChangeEquip)Viewer;
+        Modeler.Viewer = Viewer;
         Modeler.init();
     }
 

@@ -23,7 +23,7 @@ public class C_HeroStrength : ControlBase
         //视图
         this.BuildView("V_HeroStrength");
         Viewer = this.ViewerGameObj.GetComponent<V_HeroStrength>();
-        Modeler.Viewer = (V_HeroStrength)Viewer;
+        Modeler.Viewer = Viewer;
         Modeler.init();
     }
 

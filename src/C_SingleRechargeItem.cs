@@ -22,7 +22,7 @@ public class C_SingleRechargeItem : ControlBase
 
         this.ViewerGameObj = _viewer;
         this.Viewer = (V_SingleRechargeItem)this.ViewerGameObj.GetComponent(typeof(V_SingleRechargeItem));
-        this.Modeler.Viewer = (V_SingleRechargeItem)this.Viewer;
+        this.Modeler.Viewer = this.Viewer;
         this.Modeler.init();
     }
 

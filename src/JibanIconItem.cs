@@ -107,9 +107,9 @@ public class JibanIconItem : MonoBehaviour {
     /// <summary>
     /// 初始化Icon
     /// </summary>
-    /// <param name="flag">If set to <c>true</c> flag.</param>
+    /// <param name="locked">If set to <c>true</c> locked.</param>
     /// <param name="_heroinfo">英雄数据</param>
-    public void initIcon(bool flag, Hero _heroinfo)
+    public void initIcon(bool locked, Hero _heroinfo)
     {
         if (_heroinfo != null)
         {
@@ -124,7 +124,7 @@ public class JibanIconItem : MonoBehaviour {
         {
             HeroName.text = string.Empty;
             HeroIcon.spriteName = "--";
-            if (flag)
+            if (locked)
             {
                 AddObj.SetActive(false);
                 JiesuoObj.SetActive(true);

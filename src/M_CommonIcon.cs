@@ -51,8 +51,8 @@ public class M_CommonIcon : ModelBase
         {
             C_HeroInfo iIcon = new C_HeroInfo();
             _root.MVCManagerInc.add_control("C_HeroInfo", iIcon);
-            string debChipId = "SELECT * FROM sg_item WHERE id = ?";
-            SQLiteQuery qr = new SQLiteQuery(_root.ConnDBInc.DB, debChipId);
+            string sql = "SELECT * FROM sg_item WHERE id = ?";
+            SQLiteQuery qr = new SQLiteQuery(_root.ConnDBInc.DB, sql);
             qr.Bind(id);
             string heroId = string.Empty;
             while (qr.Step())
@@ -179,8 +179,8 @@ public class M_CommonIcon : ModelBase
     public void setRewardInfo(string reward)
     {
         JSONNode mPropInfo = StringUtil.getRewardInfo(_root, reward);
-        int cutArr = mPropInfo["icon"].Value.Split(',').Length;
-        if (cutArr == 2)
+        int iconPartCount = mPropInfo["icon"].Value.Split(',').Length;
+        if (iconPartCount == 2)
         {
             mPropInfo = setFashionDressIcon(mPropInfo);
         }
@@ -221,9 +221,8 @@ public class M_CommonIcon : ModelBase
         if (oldStr != null && !string.Empty.Equals(oldStr))
         {
             gender = gender == 0 ? 1 : 0;
-            string arr1 = oldStr.Split(","[0])[gender];
-            string arr2 = arr1.Split("|"[0])[1];
-            return arr2;
+            string genderPart = oldStr.Split(","[0])[gender];
+            return genderPart.Split("|"[0])[1];
         }
         return null;
 

@@ -55,8 +55,8 @@ public class M_CommonIconSelect : ModelBase
         {
             C_HeroInfo iIcon = new C_HeroInfo();
             _root.MVCManagerInc.add_control("C_HeroInfo", iIcon);
-            string debChipId = "SELECT * FROM sg_item WHERE id = ?";
-            SQLiteQuery qr = new SQLiteQuery(_root.ConnDBInc.DB, debChipId);
+            string sql = "SELECT * FROM sg_item WHERE id = ?";
+            SQLiteQuery qr = new SQLiteQuery(_root.ConnDBInc.DB, sql);
             qr.Bind(id);
             string heroId = string.Empty;
             while (qr.Step())
@@ -265,9 +265,8 @@ public class M_CommonIconSelect : ModelBase
     {
         if (string.IsNullOrEmpty(oldStr)) return null;
         gender = gender == 0 ? 1 : 0;
-        string arr1 = oldStr.Split(","[0])[gender];
-        string arr2 = arr1.Split("|"[0])[1];
-        return arr2;
+        string genderPart = oldStr.Split(","[0])[gender];
+        return genderPart.Split("|"[0])[1];
     }
 
     #endregion

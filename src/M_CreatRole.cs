@@ -97,9 +97,7 @@ using SimpleJSON;
 			int len = datas.Count;
 			int Index = Random.Range(0,len);
 			
-			string _result = datas[Index];
-			
-			return _result;
+			return datas[Index];
 		}
 		
 		

@@ -273,9 +273,9 @@ public class M_GuildCopyPoint: ModelBase
             string dropid = nodeData["dropinfo"];
             StringBuilder sb = new StringBuilder(string.Empty);
             string[][] strArr = StringUtil.str2Array(dropid);
-            foreach (var item2 in strArr)
+            foreach (var drop in strArr)
             {
-                sb.Append(string.Format("3|{0}|1,", int.Parse(item2[0])));
+                sb.Append(string.Format("3|{0}|1,", int.Parse(drop[0])));
 
             }
             string srtInfo = sb.ToString();
@@ -394,10 +394,10 @@ public class M_GuildCopyPoint: ModelBase
         var gm = _root.MVCManagerInc.get_model("C_GuildCopy") as M_GuildCopy;
         gm.refreshPurse(purse);
 
-        var tvf = _root.MVCManagerInc.get_model("C_GuildCopyInvitation") as M_GuildCopyInvitation;
+        var invitation = _root.MVCManagerInc.get_model("C_GuildCopyInvitation") as M_GuildCopyInvitation;
 
-        tvf.setTeamLimit(nowPlayerNum, playerNumLimit);
-        tvf.initData(info["teamcopyhirelist"].AsArray);
+        invitation.setTeamLimit(nowPlayerNum, playerNumLimit);
+        invitation.initData(info["teamcopyhirelist"].AsArray);
         //刷新数据
     }
     void Php_43_17(EventData _v)
@@ -407,11 +407,11 @@ public class M_GuildCopyPoint: ModelBase
         item.localPosition = Vector3.zero;
         item.localScale = Vector3.one;
 
-        var tvf = new C_GuildCopyInvitation();
-        _root.MVCManagerInc.add_control("C_GuildCopyInvitation", tvf);
-        tvf.Build(item.gameObject, transform);
-        tvf.Modeler.setTeamLimit(nowPlayerNum, playerNumLimit);
-        tvf.Modeler.initData((_v.Data as JSONNode)["content"]["teamcopyhirelist"].AsArray);
+        var invitation = new C_GuildCopyInvitation();
+        _root.MVCManagerInc.add_control("C_GuildCopyInvitation", invitation);
+        invitation.Build(item.gameObject, transform);
+        invitation.Modeler.setTeamLimit(nowPlayerNum, playerNumLimit);
+        invitation.Modeler.initData((_v.Data as JSONNode)["content"]["teamcopyhirelist"].AsArray);
     }
 
     void Php_43_7(EventData _v)
@@ -423,11 +423,11 @@ public class M_GuildCopyPoint: ModelBase
         item.localPosition = Vector3.zero;
         item.localScale = Vector3.one;
 
-        var tvf = new C_GuildCopyInvitation();
-        _root.MVCManagerInc.add_control("C_GuildCopyInvitation", tvf);
-        tvf.Build(item.gameObject, transform);
-        tvf.Modeler.setTeamLimit(nowPlayerNum, playerNumLimit);
-        tvf.Modeler.initData((_v.Data as JSONNode)["content"]["teamcopyinvitelist"].AsArray);
+        var invitation = new C_GuildCopyInvitation();
+        _root.MVCManagerInc.add_control("C_GuildCopyInvitation", invitation);
+        invitation.Build(item.gameObject, transform);
+        invitation.Modeler.setTeamLimit(nowPlayerNum, playerNumLimit);
+        invitation.Modeler.initData((_v.Data as JSONNode)["content"]["teamcopyinvitelist"].AsArray);
     }
 
     void Php_43_5(EventData _v)//加入队伍
@@ -477,7 +477,7 @@ public class M_GuildCopyPoint: ModelBase
         int fitLen = itemList.Count;
         int targetLen = itemListData.Count;
 
-        C_GuildCopyPointItem cLevelItem;
+        C_GuildCopyPointItem pointItem;
         Transform itemTransForm;
         Transform rootTransForm = Viewer.Grid.transform;
 
@@ -485,9 +485,9 @@ public class M_GuildCopyPoint: ModelBase
         {
             if (i < fitLen)
             {
-                cLevelItem = itemList[i];
-                cLevelItem.Viewer.gameObject.SetActive(true);
-                cLevelItem.Modeler.initData(itemListData[i], i + 1, "0", nowPlayerNum, playerNumLimit);
+                pointItem = itemList[i];
+                pointItem.Viewer.gameObject.SetActive(true);
+                pointItem.Modeler.initData(itemListData[i], i + 1, "0", nowPlayerNum, playerNumLimit);
             }
             else
             {
@@ -496,12 +496,12 @@ public class M_GuildCopyPoint: ModelBase
                 itemTransForm.parent = rootTransForm;
                 itemTransForm.localScale = Vector3.one;
                 itemTransForm.gameObject.name = i.ToString();
-                cLevelItem = new C_GuildCopyPointItem();
+                pointItem = new C_GuildCopyPointItem();
 
-                cLevelItem.Build(itemTransForm.gameObject, transform);
-                cLevelItem.Modeler.initData(itemListData[i], i + 1, "0", nowPlayerNum, playerNumLimit);
+                pointItem.Build(itemTransForm.gameObject, transform);
+                pointItem.Modeler.initData(itemListData[i], i + 1, "0", nowPlayerNum, playerNumLimit);
 
-                itemList.Add(cLevelItem);
+                itemList.Add(pointItem);
             }
 
         }
@@ -557,7 +557,7 @@ public class M_GuildCopyPoint: ModelBase
         int fitLen = itemList.Count;
         nowPlayerNum = info["count"].AsInt;
 
-        C_GuildCopyPointItem cLevelItem;
+        C_GuildCopyPointItem pointItem;
         Transform itemTransForm;
         Transform rootTransForm = Viewer.Grid.transform;
 
@@ -565,9 +565,9 @@ public class M_GuildCopyPoint: ModelBase
         {
             if (i < fitLen)
             {
-                cLevelItem = itemList[i];
-                cLevelItem.Viewer.gameObject.SetActive(true);
-                cLevelItem.Modeler.initData(infoData[i], i + 1, capterId, nowPlayerNum, playerNumLimit);
+                pointItem = itemList[i];
+                pointItem.Viewer.gameObject.SetActive(true);
+                pointItem.Modeler.initData(infoData[i], i + 1, capterId, nowPlayerNum, playerNumLimit);
             }
             else
             {
@@ -576,14 +576,14 @@ public class M_GuildCopyPoint: ModelBase
                 itemTransForm.parent = rootTransForm;
                 itemTransForm.localScale = Vector3.one;
                 itemTransForm.gameObject.name = i.ToString();
-                cLevelItem = new C_GuildCopyPointItem();
+                pointItem = new C_GuildCopyPointItem();
 
 
-                cLevelItem.Build(itemTransForm.gameObject, transform);
-                cLevelItem.Modeler.initData(infoData[i], i + 1, capterId, nowPlayerNum, playerNumLimit);
+                pointItem.Build(itemTransForm.gameObject, transform);
+                pointItem.Modeler.initData(infoData[i], i + 1, capterId, nowPlayerNum, playerNumLimit);
 
 
-                itemList.Add(cLevelItem);
+                itemList.Add(pointItem);
             }
 
         }

@@ -73,7 +73,7 @@ public class M_LineUp:ModelBase
 	
 	private void initData()
 	{
-		JSONArray HeroList = (JSONArray)_root.UserInfo["site"].AsArray;
+		JSONArray HeroList = _root.UserInfo["site"].AsArray;
 		
 		for(int i =0; i<6; i++)
 		{
