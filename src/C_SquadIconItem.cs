@@ -23,7 +23,7 @@ public class C_SquadIconItem : ControlBase
 
         this.ViewerGameObj = _viewer;
         this.Viewer = (V_SquadIconItem)this.ViewerGameObj.GetComponent(typeof(V_SquadIconItem));
-        this.Modeler.Viewer = (V_SquadIconItem)this.Viewer;
+        this.Modeler.Viewer = this.Viewer;
         this.Modeler.init(index);
     }
 

@@ -548,9 +548,8 @@ public class FashionData : ControlBase
 				}
 				int gender = _root.UserInfo["gender"].AsInt;
 				gender=(gender==0)?1:0;
-				String temp = oldStr.Split(',')[gender];
-				String middle = temp.Split ('|')[1];
-				return middle;
+				String genderPart = oldStr.Split(',')[gender];
+				return genderPart.Split ('|')[1];
 		}
 
 		public JSONNode splitFashionByGoods(Goods goods)

@@ -44,7 +44,7 @@ public class M_CampFightResult : ModelBase {
 			JSONArray fightLog = config ["content"]["fightlog"]["private"] as JSONArray;
 			string fightLogEntity = fightLog[fightLog.Count - 1].Value;
 			string[] fightLogArray = fightLogEntity.Split('|');
-			string c = reporter ["result"].Value;
+			string result = reporter ["result"].Value;
 			
 			if (fightLogArray[2] == "1") {
 				Viewer.RightGold[0].spriteName = "leitai_0008_";

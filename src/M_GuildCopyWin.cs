@@ -26,7 +26,7 @@ public class M_GuildCopyWin : ModelBase {
 	//初始化主体预制
 	public void InitMainView() {
 		//设置左右姓名
-		Viewer.LeftName.text = (string)Info["teamcopyteaminfo"]["fightuserlist"][0]["userinfo"]["nickname"];
+		Viewer.LeftName.text = Info["teamcopyteaminfo"]["fightuserlist"][0]["userinfo"]["nickname"];
 		int id = Info["teamcopyteaminfo"]["teamcopy_id"].AsInt;
 		string copyname = db_get("sg_teamcopy","name","id = "+ id);
 		Viewer.RightName.text = copyname;
@@ -38,15 +38,15 @@ public class M_GuildCopyWin : ModelBase {
 			string[] reward = Info["teamcopyteaminfo"]["rewarddata"].Value.Split(',');
 			for (int i=0; i<reward.Length; i++)
 			{
-				string id2 = reward[i];
-				Transform item = (Transform)Object.Instantiate(Viewer.CommonIcon) as Transform;
+				string rewardStr = reward[i];
+				Transform item = (Transform)Object.Instantiate(Viewer.CommonIcon);
 				item.name = "item" + i;
 				item.parent = Viewer.RewardNode;
 				item.localPosition = Vector3.zero;
 				item.localScale = Vector3.one;
 				C_CommonIcon rewardcomp = new C_CommonIcon();
 				rewardcomp.Build(item.gameObject,this.transform);
-				rewardcomp.Modeler.setRewardInfo(id2);
+				rewardcomp.Modeler.setRewardInfo(rewardStr);
 			}
 			Viewer.Grid.Reposition ();
 			Viewer.ScrollView.ResetPosition();		
@@ -54,11 +54,11 @@ public class M_GuildCopyWin : ModelBase {
 	}
 
 	public void on_click(EventData e) {
-		switch ((string)e.Name){
+		switch (e.Name){
 		case "CheckReport":
-			C_GuildFightReport ctrl1 = new C_GuildFightReport();
-			ctrl1.Build(Viewer.transform,Info,true);
-			_root.MVCManagerInc.add_control("C_GuildFightReport",ctrl1);
+			C_GuildFightReport reportCtrl = new C_GuildFightReport();
+			reportCtrl.Build(Viewer.transform,Info,true);
+			_root.MVCManagerInc.add_control("C_GuildFightReport",reportCtrl);
 			break;
 		case "SendReport":
 			break;

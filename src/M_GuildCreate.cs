@@ -219,7 +219,7 @@ public class M_GuildCreate : ModelBase {
 
 		for (int i=0; i<count; i++)
 		{
-			Transform item = (Transform)Object.Instantiate(Viewer.GuildCreateItem) as Transform;
+			Transform item = (Transform)Object.Instantiate(Viewer.GuildCreateItem);
 			item.name = (controlList.Count+1).ToString();
 			item.parent = wrapTrans;
 			item.localPosition = new Vector3(0,-1*controlList.Count,0);

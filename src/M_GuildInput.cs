@@ -42,9 +42,9 @@ public class M_GuildInput : ModelBase {
 			_root.MVCManagerInc.del_control(Controler.name);
 		}
 		else if(markTag == 4){
-			string oldpw = Viewer.Input[1].value;
-			string newpw = Viewer.Input[2].value;
-			if(oldpw != newpw){
+			string newPassword = Viewer.Input[1].value;
+			string repeatPassword = Viewer.Input[2].value;
+			if(newPassword != repeatPassword){
 				SceneConfig.instance().show_systemTips(_root.getLanguageByCode(10229));
 				return;
 			}
@@ -69,8 +69,8 @@ public class M_GuildInput : ModelBase {
 			JSONNode content = (_v.Data as JSONNode)["content"];
 			_root.GuildInfo["teaminfo"] = content["teaminfo"];
 
-			M_GuildMain MainControl = _root.MVCManagerInc.get_model("C_GuildMain") as M_GuildMain;
-			MainControl.refreshteaminfo(content["teaminfo"]);
+			M_GuildMain guildMain = _root.MVCManagerInc.get_model("C_GuildMain") as M_GuildMain;
+			guildMain.refreshteaminfo(content["teaminfo"]);
 		}
 		on_close_click();
 	}

@@ -36,18 +36,18 @@ public class M_PKPrepare : ModelBase
     }
 
     public void on_PKExplainBtn_click(EventData e){
-        C_PKDescription Controler = new C_PKDescription();
-        _root.MVCManagerInc.add_control("C_PKDescription",Controler);
+        C_PKDescription ctrl = new C_PKDescription();
+        _root.MVCManagerInc.add_control("C_PKDescription",ctrl);
     }
 
     public void on_PKSilverPoolBtn_click(EventData e){
-        C_PKSilverPool Controler = new C_PKSilverPool();
-        _root.MVCManagerInc.add_control("C_PKSilverPool",Controler);
+        C_PKSilverPool ctrl = new C_PKSilverPool();
+        _root.MVCManagerInc.add_control("C_PKSilverPool",ctrl);
     }
 
     public void on_PKRewardsBtn_click(EventData e){
-        C_PKRewards Controler = new C_PKRewards();
-        _root.MVCManagerInc.add_control("C_PKRewards",Controler);
+        C_PKRewards ctrl = new C_PKRewards();
+        _root.MVCManagerInc.add_control("C_PKRewards",ctrl);
     }
 
     public void on_PKReportBtn_click(EventData e){
@@ -79,17 +79,17 @@ public class M_PKPrepare : ModelBase
     }
 
     public void RequestPKInfo(){
-        JSONNode content = new JSONClass();
-      content["code"] = "34-1";
-      content["data"] = string.Empty;
-      _root.NetProxyInc.send_to_socket_php(content,true);
+        JSONNode sendData = new JSONClass();
+      sendData["code"] = "34-1";
+      sendData["data"] = string.Empty;
+      _root.NetProxyInc.send_to_socket_php(sendData,true);
     }
 
     public void RequestPKDetailInfo(){
-        JSONNode content = new JSONClass();
-      content["code"] = "34-5";
-      content["data"] = string.Empty;
-      _root.NetProxyInc.send_to_socket_php(content,true);
+        JSONNode sendData = new JSONClass();
+      sendData["code"] = "34-5";
+      sendData["data"] = string.Empty;
+      _root.NetProxyInc.send_to_socket_php(sendData,true);
     }
 
     public void Php_34_1(EventData e){
@@ -168,24 +168,24 @@ public class M_PKPrepare : ModelBase
         if(rankInfo.Value == "null"){
             return;
         }
-        int num1 = 0;
-        int num2 = 0;
-        int num3 = 0;
+        int firstUserId = 0;
+        int secondUserId = 0;
+        int thirdUserId = 0;
         JSONNode information = new JSONClass();
-        num1 = rankInfo["final01user"][0].AsInt;
-        num2 = (rankInfo["final02user"][0].AsInt != num1) ? rankInfo["final02user"][0].AsInt : rankInfo["final02user"][1].AsInt;
+        firstUserId = rankInfo["final01user"][0].AsInt;
+        secondUserId = (rankInfo["final02user"][0].AsInt != firstUserId) ? rankInfo["final02user"][0].AsInt : rankInfo["final02user"][1].AsInt;
         for(int i = 0; i < 3; i ++){
-            if(num1 != rankInfo["final03user"][i].AsInt && num2 != rankInfo["final03user"][i].AsInt){
-                num3 = rankInfo["final03user"][i].AsInt;
+            if(firstUserId != rankInfo["final03user"][i].AsInt && secondUserId != rankInfo["final03user"][i].AsInt){
+                thirdUserId = rankInfo["final03user"][i].AsInt;
             }
         }
         JSONArray allUser = rankInfo["final32userlist"] as JSONArray;
         for(int i = 0; i < allUser.Count; i ++){
-            if(num1 == allUser[i]["user_id"].AsInt){
+            if(firstUserId == allUser[i]["user_id"].AsInt){
                 information["0"] = allUser[i];
-            }else if(num2 == allUser[i]["user_id"].AsInt){
+            }else if(secondUserId == allUser[i]["user_id"].AsInt){
                 information["1"] = allUser[i];
-            }else if(num3 == allUser[i]["user_id"].AsInt){
+            }else if(thirdUserId == allUser[i]["user_id"].AsInt){
                 information["2"] = allUser[i];
             }
         }
@@ -194,11 +194,11 @@ public class M_PKPrepare : ModelBase
             Viewer.ChampionNameLevel[i].text = information[i.ToString()]["userinfo"]["nickname"] + " lv." + information[i.ToString()]["userinfo"]["level"];
             Viewer.ChampionNameLevel[i].active = true;
             string spriteName = string.Empty;
-            JSONNode userString = information[i.ToString()]["userinfo"];
-            if(userString["dress_id"].AsInt > 0){
-                spriteName = HeroIconUtil.getQuanjiangPicByOther(userString["dress_id"].AsInt, userString["gender"].AsInt,_root);
+            JSONNode userInfo = information[i.ToString()]["userinfo"];
+            if(userInfo["dress_id"].AsInt > 0){
+                spriteName = HeroIconUtil.getQuanjiangPicByOther(userInfo["dress_id"].AsInt, userInfo["gender"].AsInt,_root);
             }else{
-                spriteName = LoadHeadPicByHeroID(userString["hero_id"].AsInt);
+                spriteName = LoadHeadPicByHeroID(userInfo["hero_id"].AsInt);
             }
             Viewer.ChampionPic[i].mainTexture = SceneConfig.instance().LoadTexture("DialogHead/" +spriteName,"PKPrepare");
                 Viewer.ChampionPic[i].MakePixelPerfect();

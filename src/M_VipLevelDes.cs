@@ -16,18 +16,18 @@ public class M_VipLevelDes : ModelBase
 
     }
 
-    public void setInfo(JSONNode info, int i)
+    public void setInfo(JSONNode info, int vipLevel)
     {
-        Viewer.LevelDes.text = (string)info["intro"];
-        if (i < 10)
+        Viewer.LevelDes.text = info["intro"];
+        if (vipLevel < 10)
         {
-            Viewer.VipLevel.spriteName = StringUtil.getVipSmallSpriteNameByVipLevel(i);
+            Viewer.VipLevel.spriteName = StringUtil.getVipSmallSpriteNameByVipLevel(vipLevel);
             Viewer.VipLevel1.gameObject.SetActive(false);
         }
         else
         {
             Viewer.VipLevel.spriteName = StringUtil.getVipSmallSpriteNameByVipLevel(1);
-            Viewer.VipLevel1.spriteName = StringUtil.getVipSmallSpriteNameByVipLevel(i - 10);
+            Viewer.VipLevel1.spriteName = StringUtil.getVipSmallSpriteNameByVipLevel(vipLevel - 10);
             Viewer.VipLevel1.gameObject.SetActive(true);
         }
     }
