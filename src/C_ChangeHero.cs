@@ -21,7 +21,7 @@ public class C_ChangeHero : ControlBase
         //视图
         this.BuildView("V_ChangeHero");
         Viewer = (V_ChangeHero)this.ViewerGameObj.GetComponent(typeof(V_ChangeHero));
-        Modeler.Viewer = (V_ChangeHero)Viewer;
+        Modeler.Viewer = Viewer;
         Modeler.init();
     }
 

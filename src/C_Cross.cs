@@ -37,34 +37,34 @@ public class M_CrossServerRoundDetail:ModelBase
 
 	public void on_seeFight_click(EventData e)
 	{
-		SimpleJSON.JSONNode node1 = new SimpleJSON.JSONClass();
-		node1["code"] = "47-9";
-		node1["data"]["match_id"] = reportInfo["raceinfo"]["match_id"];
-		node1["data"]["final01user"] = final01user;
-		node1["data"]["attackerName"] = attackerName;
-		node1["data"]["defenderName"] = defenderName;
-		node1["currentpage"].AsInt = currentTeamIndex;
-		node1["jumpType"].AsInt = jumpPrepareOrOverMark;
-		int realIndex = 0;
+		SimpleJSON.JSONNode req = new SimpleJSON.JSONClass();
+		req["code"] = "47-9";
+		req["data"]["match_id"] = reportInfo["raceinfo"]["match_id"];
+		req["data"]["final01user"] = final01user;
+		req["data"]["attackerName"] = attackerName;
+		req["data"]["defenderName"] = defenderName;
+		req["currentpage"].AsInt = currentTeamIndex;
+		req["jumpType"].AsInt = jumpPrepareOrOverMark;
+		int fightroundIndex = 0;
 		switch(e.Name)
 		{
 			case "0":
-				realIndex = 0;
+				fightroundIndex = 0;
 				break;
 			case "1":
-				realIndex = 1;
+				fightroundIndex = 1;
 				break;
 			case "2":
-				realIndex = 2;
+				fightroundIndex = 2;
 				break;
 		}
-		node1["data"]["fightresult"] = reportInfo["raceinfo"]["attacker"].AsInt == fightdata[realIndex][0].AsInt?"win":"loss";
-		node1["data"]["reporter_id"] = fightdata[realIndex][2];//回放保存者
-		node1["data"]["round"] = (realIndex+1).ToString();//第几个回合
-		SimpleJSON.JSONNode node2 = new SimpleJSON.JSONClass();
-		node2["typevalue"].AsInt = requestMark;
-		_root.MVCManagerInc.send("C_BattleProxy","setClickType",node2);
-		_root.MVCManagerInc.send("C_BattleProxy","get_data",node1);//接受后端的数据后开始战斗场面，必须取消当前界面
+		req["data"]["fightresult"] = reportInfo["raceinfo"]["attacker"].AsInt == fightdata[fightroundIndex][0].AsInt?"win":"loss";
+		req["data"]["reporter_id"] = fightdata[fightroundIndex][2];//回放保存者
+		req["data"]["round"] = (fightroundIndex+1).ToString();//第几个回合
+		SimpleJSON.JSONNode data = new SimpleJSON.JSONClass();
+		data["typevalue"].AsInt = requestMark;
+		_root.MVCManagerInc.send("C_BattleProxy","setClickType",data);
+		_root.MVCManagerInc.send("C_BattleProxy","get_data",req);//接受后端的数据后开始战斗场面，必须取消当前界面
 
 		_root.MVCManagerInc.del_control("C_CrossServerRoundDetail");
 	}
@@ -104,8 +104,8 @@ public class M_CrossServerRoundDetail:ModelBase
 	}
 	void ForbidButtons()
 	{
-		int realIndex = (reportInfo["raceinfo"]["fightdata"] as SimpleJSON.JSONArray).Count;
-		for(int i = 0;i<3-realIndex;i++)
+		int fightCount = (reportInfo["raceinfo"]["fightdata"] as SimpleJSON.JSONArray).Count;
+		for(int i = 0;i<3-fightCount;i++)
 		{
 			Viewer.seeFight[2-i].gameObject.GetComponent<BoxCollider>().enabled = false;
 			Viewer.seeFight[2-i].gameObject.GetComponent<UIButton>().enabled = false;

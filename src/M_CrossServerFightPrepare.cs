@@ -242,8 +242,8 @@ public class M_CrossServerFightPrepare : ModelBase
 	
 	private void SetActivityStartEndTime (long _startTime, long _endTime)
 	{
-        System.DateTime start = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds((double)_startTime);
-		System.DateTime end = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds((double)_endTime);
+        System.DateTime start = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(_startTime);
+		System.DateTime end = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddSeconds(_endTime);
 		
 		string strTime = start.Date.Year + _root.getLanguageByCode(10252)
 						+ start.Date.Month + _root.getLanguageByCode(10253)
@@ -318,9 +318,9 @@ public class M_CrossServerFightPrepare : ModelBase
 	public void SetTopInfo ()
 	{
 		JSONNode u = _root.UserInfo;
-		Viewer.Strength.text = (string)u["strength"];
-		Viewer.Copper.text = (string)u["copper"];
-		Viewer.Gold.text = (string)u["gold"];
+		Viewer.Strength.text = u["strength"];
+		Viewer.Copper.text = u["copper"];
+		Viewer.Gold.text = u["gold"];
 	}
 	
 	public string LoadHeadPicByHeroID (int hero_id)
@@ -364,9 +364,9 @@ public class M_CrossServerFightPrepare : ModelBase
 	{
 		Viewer.OpenTime.text = _phpInfo["matchinfo"]["openhour"].Value + ":";
 		remainsTime = _phpInfo["matchinfo"]["remainseconds"].AsInt;
-		isSelfSignUp = (string)_phpInfo["matchinfo"]["userstatus"];
-		currentFightstatus = (string)_phpInfo["matchinfo"]["status"];
-		match_id = (string)_phpInfo["matchinfo"]["id"];
+		isSelfSignUp = _phpInfo["matchinfo"]["userstatus"];
+		currentFightstatus = _phpInfo["matchinfo"]["status"];
+		match_id = _phpInfo["matchinfo"]["id"];
 		userInfo = _phpInfo["userlist"] as JSONArray;
 		rewardInfo = _phpInfo["matchinfo"]["rewarddata"];
 		

@@ -67,7 +67,7 @@ public class M_FashionDressHouse : ModelBase {
 								FashionHouseItem fashionItem = item.GetComponent<FashionHouseItem>();
 								//緆每项属性
 								int type = 2;
-								bool flag = true;
+								bool notOwned = true;
 								if(fashionDataList!=null&&fashionDataList.Count>0)
 								{
 										for (int j = 0; j < fashionDataList.Count; j++) 
@@ -83,7 +83,7 @@ public class M_FashionDressHouse : ModelBase {
 														{
 																type = 1;// have actived
 														}
-														flag = false;  //拥有过的装备
+														notOwned = false;  //拥有过的装备
 														fashionItem.setRoot(ref _root);
 														fashionItem.setInfo(fashionDataList[j],type);
 												}else
@@ -94,7 +94,7 @@ public class M_FashionDressHouse : ModelBase {
 								}
 
 								//还未拥有的装备
-								if(flag)
+								if(notOwned)
 								{
 										fashionItem.setRoot(ref _root);
 										fashionItem.setInfo(allDataList[i],type);

@@ -25,8 +25,8 @@ public class M_GuildFightItem : ModelBase {
 	//初始化预制体
 	private void initView(JSONNode _json) {
 		Viewer.RoundNum.text = string.Format(_root.getLanguageByCode(10912),_json["roundinfo"]["round"].Value);
-		Viewer.LeftName.text = (string)_json["roundinfo"]["attackername"];
-		Viewer.RightName.text = (string)_json["roundinfo"]["defendername"];
+		Viewer.LeftName.text = _json["roundinfo"]["attackername"];
+		Viewer.RightName.text = _json["roundinfo"]["defendername"];
 		Viewer.LeftIconMc.spriteName = _json["roundinfo"]["attackericon"].Value;
 		Viewer.RightIconMc.spriteName = _json["roundinfo"]["defendericon"].Value;
 		if(_json["roundinfo"]["result"].Value.Equals("attacker")){
@@ -38,7 +38,7 @@ public class M_GuildFightItem : ModelBase {
 		}
 		Viewer.FightInfoMc.gameObject.SetActive(IsShowReport);
 		if (IsShowReport) {
-			ReportId = (string)_json["roundinfo"]["battleid"];
+			ReportId = _json["roundinfo"]["battleid"];
 		}
 	}
 

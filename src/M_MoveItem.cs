@@ -44,27 +44,27 @@ public class M_MoveItem : ModelBase
         Viewer.icon.spriteName = HeroUtil.getUserIconSpriteName(itemData["userinfo"]["gender"].AsInt);
         uibtn.normalSprite = HeroUtil.getUserIconSpriteName(itemData["userinfo"]["gender"].AsInt);
 
-        DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(Math.Round(_time * 1000 / 1000)).ToLocalTime();
+        DateTime createTime = new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(Math.Round(_time * 1000 / 1000)).ToLocalTime();
 
-        string endH = startTime.Hour.ToString();
+        string hourStr = createTime.Hour.ToString();
 
-        string endM = startTime.Minute.ToString();
-        string endS = startTime.Second.ToString();
-        if (int.Parse(endH) < 10)
+        string minuteStr = createTime.Minute.ToString();
+        string secondStr = createTime.Second.ToString();
+        if (int.Parse(hourStr) < 10)
         {
-            endH = "0" + endH;
+            hourStr = "0" + hourStr;
         }
-        if (int.Parse(endM) < 10)
+        if (int.Parse(minuteStr) < 10)
         {
-            endM = "0" + endM;
+            minuteStr = "0" + minuteStr;
         }
-        if (int.Parse(endS) < 10)
+        if (int.Parse(secondStr) < 10)
         {
-            endS = "0" + endS;
+            secondStr = "0" + secondStr;
         }
 
-        string timeStr = startTime.Year + _root.getLanguageByCode(10252) + startTime.Month + _root.getLanguageByCode(10253) + startTime.Day + _root.getLanguageByCode(10254) + "  " + endH + ":" + endM + ":" + endS;
+        string timeStr = createTime.Year + _root.getLanguageByCode(10252) + createTime.Month + _root.getLanguageByCode(10253) + createTime.Day + _root.getLanguageByCode(10254) + "  " + hourStr + ":" + minuteStr + ":" + secondStr;
 
-        Viewer.timeLabel.text = timeStr.ToString();
+        Viewer.timeLabel.text = timeStr;
     }
 }

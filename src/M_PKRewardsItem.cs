@@ -25,9 +25,9 @@ public class M_PKRewardsItem : ModelBase
             temp.parent = Viewer.ItemGrid.transform;
             temp.localPosition = Vector3.zero;
             temp.localScale = Vector3.one;
-            C_CommonIcon origin = new C_CommonIcon();
-            origin.Build(temp.gameObject, this.transform);
-            origin.Modeler.setRewardInfo(itemInfo);
+            C_CommonIcon iconControl = new C_CommonIcon();
+            iconControl.Build(temp.gameObject, this.transform);
+            iconControl.Modeler.setRewardInfo(itemInfo);
         }
         Viewer.ItemGrid.Reposition();
         Viewer.scrollview.ResetPosition();

@@ -54,9 +54,9 @@ public class M_RewardWindow : ModelBase
         obj.parent = Viewer.Grid.transform;
         obj.localPosition = Vector3.zero;
         obj.localScale = Vector3.one;
-        C_CommonIcon tab = new C_CommonIcon();
-        tab.Build(obj.gameObject, transform);
-        tab.Modeler.setUIInfo(type, icon, iconbg, stars, name, count, info);
+        C_CommonIcon iconControl = new C_CommonIcon();
+        iconControl.Build(obj.gameObject, transform);
+        iconControl.Modeler.setUIInfo(type, icon, iconbg, stars, name, count, info);
     }
 
 
@@ -88,7 +88,7 @@ public class M_RewardWindow : ModelBase
         for (int i = 0; i < size; i++)
         {
             JSONNode info = list[i];
-            initIcon(info["type"].AsInt, (string)info["icon"], (string)info["iconbg"], info["stars"].AsInt, (string)info["name"], (string)info["count"], info["info"]);
+            initIcon(info["type"].AsInt, info["icon"], info["iconbg"], info["stars"].AsInt, info["name"], info["count"], info["info"]);
         }
 
         List<JSONNode> specialList = reward.getSpecialRewardResource();//特殊资源类型（体力）
@@ -122,7 +122,7 @@ public class M_RewardWindow : ModelBase
             {
                 continue;
             }
-            initIcon(info["type"].AsInt, (string)info["icon"], (string)info["iconbg"], info["stars"].AsInt, (string)info["name"], (string)info["count"], info["mInfo"]);
+            initIcon(info["type"].AsInt, info["icon"], info["iconbg"], info["stars"].AsInt, info["name"], info["count"], info["mInfo"]);
         }
         Viewer.Grid.Reposition();
     }

@@ -52,7 +52,7 @@ public class M_SignInItem : ModelBase
 
 	public void refreshInfo(SimpleJSON.JSONNode info)
 	{
-		status = (string)info["status"];
+		status = info["status"];
 		
 		if(status == "inprogress"){
 			Viewer.Gray.ChangeGrey();
@@ -72,26 +72,26 @@ public class M_SignInItem : ModelBase
 
 		switch(itemType){
 			case 1:
-				param = (string)info["day"];
+				param = info["day"];
 				Viewer.Name.text = _root.getLanguageByCode(10012).Replace("$X$",param);
 				refreshInfo(info);
 				break;
 			case 2:
-				param = (string)info["day"];
+				param = info["day"];
 				Viewer.Name.text = _root.getLanguageByCode(10013).Replace("$X$",param);
 				refreshInfo(info);
 				break;
 			case 3:
-				param = (string)info["level"];
+				param = info["level"];
 				Viewer.Name.text = _root.getLanguageByCode(10016).Replace("$X$",param);
 				refreshInfo(info);
 				break;
 			case 4:
-				param = (string)info["level"];
+				param = info["level"];
 				Viewer.Name.text = _root.getLanguageByCode(10460).Replace("$X$",param);
 				break;
 		}
-		setRewards((string)info["rewarddata"]);
+		setRewards(info["rewarddata"]);
 	}
 
 	private void setRewards(string _rewarddata)
@@ -100,12 +100,12 @@ public class M_SignInItem : ModelBase
 		int array_len = reward_data.Length;
 		for(int i = 0; i < array_len; i ++)
 		{
-			string donation_str = reward_data[i];
+			string reward_str = reward_data[i];
 			Transform rewardItemMc;
-			Transform donationRewardGridMc = Viewer.Grid.transform;
+			Transform rewardGridMc = Viewer.Grid.transform;
 			rewardItemMc = UnityEngine.Object.Instantiate(Viewer.RewardMC) as Transform;
 			rewardItemMc.name = "icon" + i;
-			rewardItemMc.parent = donationRewardGridMc;
+			rewardItemMc.parent = rewardGridMc;
 
 			rewardItemMc.localPosition = Vector3.zero;
 			rewardItemMc.localScale = Vector3.one;
@@ -113,7 +113,7 @@ public class M_SignInItem : ModelBase
 			C_CommonIcon rewardIconControl = new C_CommonIcon();
 			rewardIconControl.Build(rewardItemMc.gameObject,transform);
 			
-			rewardIconControl.Modeler.setRewardInfo(donation_str);
+			rewardIconControl.Modeler.setRewardInfo(reward_str);
 		}
 		this.Viewer.Grid.Reposition();
 	}

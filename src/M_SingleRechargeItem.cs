@@ -28,7 +28,7 @@ public class M_SingleRechargeItem : ModelBase
         SimpleJSON.JSONNode request = new SimpleJSON.JSONClass();
         request["code"] = "38-23";
         request["data"]["type"] = "2";
-        request["data"]["index"] = ActvitityId.ToString();
+        request["data"]["index"] = ActvitityId;
         _root.NetProxyInc.send_to_socket_php(request, true);
     }
 
