@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class V_CrossServerRoundDetail : UnityEngine.MonoBehaviour
+{
+	public MVCEventTrigger[] seeFight;
+	public MVCEventTrigger closeBtn;
+}
