@@ -24,7 +24,7 @@ public class C_ChangeHeroItem : ControlBase
 
         this.ViewerGameObj = _viewer;
         this.Viewer = (V_ChangeHeroItem)this.ViewerGameObj.GetComponent(typeof(V_ChangeHeroItem));
-        this.Modeler.Viewer = (V_ChangeHeroItem)this.Viewer;
+        this.Modeler.Viewer = this.Viewer;
         this.Modeler.init();
     }
 

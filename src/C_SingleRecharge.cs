@@ -19,7 +19,7 @@ public class C_SingleRecharge : ControlBase
 
         this.BuildView("V_SingleRecharge");
         this.Viewer = (V_SingleRecharge)this.ViewerGameObj.GetComponent(typeof(V_SingleRecharge));
-        this.Modeler.Viewer = (V_SingleRecharge)this.Viewer;
+        this.Modeler.Viewer = this.Viewer;
         this.Modeler.init();
     }
 

@@ -10,9 +10,9 @@ public class M_CampBattleRewardItem : ModelBase
 	{
 		string ranking = jsonInfo["rankblock"];
 		Viewer.Ranking.text = _root.getLanguageByCode(10084).Replace("$X$", ranking);
-		string icon = jsonInfo["rewarddata"];
+		string rewardData = jsonInfo["rewarddata"];
 		
-		setRewardItem(icon);
+		setRewardItem(rewardData);
 	}
 	
 	public void setRewardItem(string rewardData)

@@ -38,7 +38,7 @@ public class M_GeneralsAdvanced : ModelBase
 		this.markTag = _markTag;
 		SceneConfig sceneConfig = SceneConfig.instance();
 		List<Hero> pList = _root.heroService.getAllHerosPositionGreaterThanZero();
-		Viewer.Icon[0].mainTexture = (Texture)sceneConfig.LoadTexture("DialogHead/"+ HeroIconUtil.getQuanjiangPicBySelf(hero,_root),"GeneralsAdvanced");
+		Viewer.Icon[0].mainTexture = sceneConfig.LoadTexture("DialogHead/"+ HeroIconUtil.getQuanjiangPicBySelf(hero,_root),"GeneralsAdvanced");
 		Viewer.Icon[0].MakePixelPerfect();
 		
 		Viewer.Name[0].text = _root.getTextColorByStars(heroInfo.getColor())+ heroInfo.getName();
@@ -94,7 +94,7 @@ public class M_GeneralsAdvanced : ModelBase
 		}
 		heroTemp.setData(_root.getData("sg_hero",heroId));
 		heroTemp.setForwardlevel(heroInfo.getForwardlevel() + 1);
-		Viewer.Icon[1].mainTexture = (Texture)sceneConfig.LoadTexture("DialogHead/"+ HeroIconUtil.getQuanjiangPicBySelf(heroTemp,_root),"GeneralsAdvanced");
+		Viewer.Icon[1].mainTexture = sceneConfig.LoadTexture("DialogHead/"+ HeroIconUtil.getQuanjiangPicBySelf(heroTemp,_root),"GeneralsAdvanced");
 		Viewer.Icon[1].MakePixelPerfect();
 		Viewer.Name[1].text = _root.getTextColorByStars(heroTemp.getColor())+ heroTemp.getName();
 		Viewer.ForwardLevel[1].text = "+" + heroTemp.getForwardlevel();

@@ -73,13 +73,13 @@ public class M_GuildCopy : ModelBase
 		tips.parent = SceneConfig.instance().NGUIRoot;
 		tips.localScale = new Vector3(1f,1,1);
 		tips.localPosition = new Vector3(0,0,0);
-		TipPanel tipPanelComponent = tips.GetComponent<TipPanel>() as TipPanel;
+		TipPanel tipPanelComponent = tips.GetComponent<TipPanel>();
 		tipPanelComponent.confirm = on_Confirm_Click;
-		int assistCount = otherData["buyfightnums"].AsInt;
+		int boughtCount = otherData["buyfightnums"].AsInt;
 		string[] limit = copyLimitStr.Split('|');
 		int limitMax = System.Convert.ToInt32(limit[0]);
-		int c=System.Convert.ToInt32(limit[1])+System.Convert.ToInt32(limit[2])*assistCount;
-		tipPanelComponent.init(_root.getLanguageByCode(10059),string.Format(_root.getLanguageByCode(11015),c,assistCount,currentVip,limitMax-assistCount));
+		int cost=System.Convert.ToInt32(limit[1])+System.Convert.ToInt32(limit[2])*boughtCount;
+		tipPanelComponent.init(_root.getLanguageByCode(10059),string.Format(_root.getLanguageByCode(11015),cost,boughtCount,currentVip,limitMax-boughtCount));
 	}
 	private void on_Confirm_Click(){
 		if(null != otherData){
@@ -122,7 +122,7 @@ public class M_GuildCopy : ModelBase
 		var code= (_v.Data as JSONNode)["code"].AsInt;
 		if(code == 0)
 		{		
-			JSONNode data = (_v.Data as JSONNode)["content"] as JSONNode;
+			JSONNode data = (_v.Data as JSONNode)["content"];
  			teamcopylist = data["teamcopylist"].AsArray;
 			// 擴展一個進度為-1（沒有開啟）的副本節點
 			string nextCopyId = "400102"; // 公會第一個副本（默認）
@@ -196,7 +196,7 @@ public class M_GuildCopy : ModelBase
 		var code= (_v.Data as JSONNode)["code"].AsInt;
 		if(code == 0)
 		{		
-			JSONNode data = (_v.Data as JSONNode)["content"] as JSONNode;
+			JSONNode data = (_v.Data as JSONNode)["content"];
 
 			//保存VIP购买次数
 			otherData = data["teamcopy"];

@@ -98,10 +98,10 @@ public class M_GuildCopyLose : ModelBase {
 	void on_CheckReportBtn_click(EventData e)
 	{
 
-        C_GuildFightReport c_cs = new C_GuildFightReport();
-        c_cs.Build(Viewer.transform, Info, true);
+        C_GuildFightReport reportCtrl = new C_GuildFightReport();
+        reportCtrl.Build(Viewer.transform, Info, true);
 
-        _root.MVCManagerInc.add_control("C_GuildFightReport", c_cs);
+        _root.MVCManagerInc.add_control("C_GuildFightReport", reportCtrl);
 	}
 
 	void on_ReplayBtn_click(EventData e)

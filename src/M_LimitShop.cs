@@ -46,8 +46,7 @@ public class M_LimitShop : ModelBase
         if(phpRequestType == "2")
         {
             RefreshItems(shopList);
-            SimpleJSON.JSONNode r = _phpInfo["rewards"];
-            itemsData= r;
+            itemsData= _phpInfo["rewards"];
             _root.RefreshPurse(_phpInfo["purse"]);
             ShowRewardwindow();
         }
@@ -59,9 +58,8 @@ public class M_LimitShop : ModelBase
 
 	private void ShowRewardwindow()
 	{
-		SimpleJSON.JSONNode _rewardData = itemsData;
 		RewardData reward = new RewardData();
-        reward.init(_root, _rewardData);
+        reward.init(_root, itemsData);
         Transform tempMc = Instantiate(Viewer.RewardMC) as Transform;
         tempMc.parent = Viewer.transform;
         tempMc.localPosition = Vector3.zero;

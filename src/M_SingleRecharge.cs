@@ -44,20 +44,19 @@ public class M_SingleRecharge : ModelBase
         if (ActivityList.Count > 0 && TAG == "1")
         {
             SimpleJSON.JSONNode ItemInfo = new SimpleJSON.JSONClass();
-            int length = 0;
-            while (length < ActivityList.Count)
+            int index = 0;
+            while (index < ActivityList.Count)
             {
-                ItemInfo = ActivityList[length];
+                ItemInfo = ActivityList[index];
                 Transform tempMc = UnityEngine.Object.Instantiate(Viewer.RechargeItem) as Transform;
-                Transform parentMc = Viewer.ItemScroll;
-                tempMc.parent = parentMc;
-                tempMc.localPosition = new Vector3(0, 186 - 273 * length, 0);
+                tempMc.parent = Viewer.ItemScroll;
+                tempMc.localPosition = new Vector3(0, 186 - 273 * index, 0);
                 tempMc.localScale = Vector3.one;
                 C_SingleRechargeItem tempControl = new C_SingleRechargeItem();
                 tempControl.Build(tempMc.gameObject, transform);
-                tempControl.Modeler.setItemInfo(ItemInfo, length);
+                tempControl.Modeler.setItemInfo(ItemInfo, index);
                 ItemList.Add(tempControl);
-                length++;
+                index++;
             }
         }
 
@@ -70,14 +69,14 @@ public class M_SingleRecharge : ModelBase
             int ListLen = ItemList.Count;
             int ArrayLen = ActivityList.Count;
 
-            int length = 0;
-            while (length < ArrayLen)
+            int index = 0;
+            while (index < ArrayLen)
             {
-                if (length < ListLen)
+                if (index < ListLen)
                 {
-                    ItemList[length].Modeler.setItemInfo(ActivityList[length], length);
+                    ItemList[index].Modeler.setItemInfo(ActivityList[index], index);
                 }
-                length++;
+                index++;
             }
 
             Transform tempMc = UnityEngine.Object.Instantiate(Viewer.RewardWindow) as Transform;
